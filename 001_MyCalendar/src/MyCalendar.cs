@@ -1,0 +1,6 @@
+using System;
+using System.Windows.Forms;
+
+namespace MyCalendar {
+    public delegate void DlgtDayClick(DateTime dtClickDay);
+}

@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace SleepScan
+{
+    class ControlPopupMenu
+    {
+        public Label[] popupMenu;
+    }
+}
