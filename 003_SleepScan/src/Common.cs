@@ -801,6 +801,12 @@ namespace SleepScan
                     usbList.Add(drives[i].RootDirectory.Name);
                 }
             }
+            // カードとして扱うフォルダ（設定）
+            string sdCardPath = Properties.Settings.Default.SdCardPath;
+            if (Directory.Exists(sdCardPath))
+            {
+                usbList.Add(sdCardPath.TrimEnd('\\', '/') + Path.DirectorySeparatorChar);
+            }
             return usbList;
         }
 

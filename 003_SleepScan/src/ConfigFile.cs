@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.IO;
 
-namespace SleepScan
+namespace SleepScan.Conf
 {
     // Configure構造体
     // ユーザデータ管理構造体
@@ -30,7 +30,10 @@ namespace SleepScan
         public bool AlertEnable;                      // 警告灯動作設定
         public bool WriteAlertEnable;                 // 警告灯動作設定保存制御
     }
+}
 
+namespace SleepScan
+{
 
 
     /// <summary>

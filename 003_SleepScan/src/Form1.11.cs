@@ -9,7 +9,6 @@ using System.Management;
 using System.Windows.Forms;
 using SleepScan.Properties;
 
-using MyControls;
 using System.IO.Ports;
 
 namespace SleepScan
@@ -521,14 +520,14 @@ namespace SleepScan
 
                 filename = Path.GetFileName(fname);
 
-                if (!Common.Format503StdfileName(filename, out filepath)
-                 && !Common.Format501StdfileName(filename, out filepath))
+                if (!Common.Format503StdfileName(filename, ref filepath)
+                 && !Common.Format501StdfileName(filename, ref filepath))
                 {
                     continue;
                 }
 
-                if (!Common.IsSL503datFile(filename, out sernum)
-                    && !Common.IsSL501datFile(filename, out sernum))
+                if (!Common.IsSL503datFile(filename, ref sernum)
+                    && !Common.IsSL501datFile(filename, ref sernum))
                 {
                     continue;
                 }

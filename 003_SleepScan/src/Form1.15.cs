@@ -533,8 +533,5 @@ namespace SleepScan
         
         private delegate void deleFinishSdCheckThread(int checkRet);
         private delegate void deleFinishSdInitThread();
-        private delegate void deleFinishNewLoginThread();
-        private delegate void deleFinishDataSynchronousThread(int Ret);
-        private delegate void deleFinishAdminEditThread();
     }
 }

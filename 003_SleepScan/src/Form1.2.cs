@@ -212,9 +212,37 @@ namespace SleepScan
         }
 
         /// <summary>
+        /// ユーザー管理　管理者認証（現在の管理者情報を入力）
+        /// </summary>
+        public void InitializeAdminLogin()
+        {
+            InitializeAdminInput();
+            currentgamen_id = GAMENID.GAMEN_3_3;
+
+            SetLabel3("現在の管理者情報を入力してください");
+            this.Controls.Remove(ctl_loginInfo.lblRePassword);
+            this.Controls.Remove(ctl_loginInfo.txtPasswordKakunin);
+            ctl_Common.lblOK.Click -= new EventHandler(lblAdminInputOK_Click);
+            ctl_Common.lblOK.Click += new EventHandler(lblAdminLoginOK_Click);
+        }
+
+        /// <summary>
         /// ユーザー管理　ユーザー登録完了画面
         /// </summary>
         public void InitializeFinishAdminInput()
+        {
+            InitializeFinishInput(currentAdmin.name, currentAdmin.sex, currentAdmin.birth, currentAdmin.pass);
+        }
+
+        /// <summary>
+        /// ユーザー登録完了画面
+        /// </summary>
+        public void InitializeFinishNewLogin()
+        {
+            InitializeFinishInput(currentUser.name, currentUser.sex, currentUser.birth, currentUser.pass);
+        }
+
+        private void InitializeFinishInput(string name, string sex, DateTime birth, string pass)
         {
             InitScene();
 
@@ -237,10 +265,10 @@ namespace SleepScan
             SetLabel(ctl_loginInfo.lblDate, "lblDate", "", fontDetail, colorDetail, posX, (posY + gap * 2), null, null, null);
             SetLabel(ctl_loginInfo.lblPassword, "lblPassword", "", fontDetail, colorDetail, posX, (posY + gap * 3), null, null, null);
 
-            ctl_loginInfo.lblID.Text = "　　　I　D：" + currentAdmin.name;
+            ctl_loginInfo.lblID.Text = "　　　I　D：" + name;
 
             ctl_loginInfo.lblGender.Text = "　性　　別：";
-            if (currentAdmin.sex == "woman")
+            if (sex == "woman")
             {
                 ctl_loginInfo.lblGender.Text += "女性";
             }
@@ -249,9 +277,9 @@ namespace SleepScan
                 ctl_loginInfo.lblGender.Text += "男性";
             }
 
-            ctl_loginInfo.lblDate.Text = "　生年月日：" + currentAdmin.birth.ToString("yyyy年MM月dd日");
+            ctl_loginInfo.lblDate.Text = "　生年月日：" + birth.ToString("yyyy年MM月dd日");
 
-            if (String.IsNullOrEmpty(currentAdmin.pass))
+            if (String.IsNullOrEmpty(pass))
             {
                 ctl_loginInfo.lblPassword.Text = "パスワード：";
             }

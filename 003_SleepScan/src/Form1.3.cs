@@ -280,7 +280,7 @@ namespace SleepScan
             ctl_Analysis.checkedListBox = new System.Windows.Forms.CheckedListBox();
 
             ctl_Analysis.lblCheck = new Label();
-            ctl_Analysis.chkAllSel = new UserControl1("checkGrey");
+            ctl_Analysis.chkAllSel = new MyCheckBox.UserControl1("checkGrey");
             ctl_Common.lblCancel = new Label();
             ctl_Common.lblDelete = new Label();
             SetLabel3("解析エラーの測定データがあります");//解析エラーの測定データがありますと表示

@@ -37,7 +37,7 @@ namespace SleepScan
 			// 結果表示（睡眠ステージ画面)で使用するものを宣言
             ctl_kekka.printDialog1 = new PrintDialog();
             ctl_kekka.pictureBoxBase = new PictureBox();
-            ctl_kekka.userControl = new UserControl1("sutenji");
+            ctl_kekka.userControl = new MyCalendar.UserControl1("sutenji");
             ctl_kekka.labelHiduke = new Label();
             ctl_kekka.labelSokuteiKaisi = new Label();
             ctl_kekka.labelSokuteiKaisi_data = new Label();

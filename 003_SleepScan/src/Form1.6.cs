@@ -20,7 +20,7 @@ namespace SleepScan
             }
 
             // 現在の画面
-            currentgamen_id = Form1.GAMENID.MENU_GURAFU;
+            currentgamen_id = GAMENID.MENU_GURAFU;
 
             // 画面Sceneを初期化
             InitScene();

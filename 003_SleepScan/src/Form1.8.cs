@@ -230,6 +230,16 @@ namespace SleepScan
 			}
 		}
 
+		private void SetPictureBox(PictureBox picturebox, string resorce_name, string name, int x, int y, int width, int height)
+		{
+			SetPictureBox(picturebox, resorce_name, name, x, y, width, height, false);
+		}
+
+		private void SetPictureBox(PictureBox picturebox, string resorce_name, string name, int x, int y, int width, int height, bool TabStop)
+		{
+			SetPictureBox(picturebox, resorce_name, name, x, y, width, height, TabStop, null, null, null);
+		}
+
 		private void SetPictureBox2(PictureBox picturebox, string resorce_name, string name, int x, int y, int width, int height, bool TabStop, EventHandler Click, EventHandler MouseEnter, EventHandler MouseLeave, EventHandler MouseDown, EventHandler MouseUp)
 		{
 			picturebox.Image = (Image)resources.GetObject(resorce_name);
@@ -378,6 +388,10 @@ namespace SleepScan
 		{
 			SetLabel2(label, name, "", text, font, color, x, y, width, height, alignment, null, null, null, null, null);
 		}
+		private void SetLabel2(Label label, string name, string resorce_name, string text, Font font, Color color, int x, int y, int width, int height, ContentAlignment alignment)
+		{
+			SetLabel2(label, name, resorce_name, text, font, color, x, y, width, height, alignment, null, null, null, null, null);
+		}
 
 		///ラベルに表示
 		private void SetLabel3(string title)
@@ -424,7 +438,7 @@ namespace SleepScan
 			calendar.Location = new System.Drawing.Point(x, y);
 			calendar.Name = "userControl11";
 			calendar.Size = new System.Drawing.Size(269, 442);
-			calendar.DayClick = topDayClick;
+			calendar.set_DayClick(topDayClick);
 			set_CalendarSleepDate(calendar);
 			if( current_sleep_data != null)
 			{

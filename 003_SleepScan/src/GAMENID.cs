@@ -48,4 +48,25 @@ namespace SleepScan
         MENU_MAME,
         MENU_USERSETTING,
     }
+
+    // SDカード状態チェック結果
+    internal enum SDSTATECHECK
+    {
+        NONE,
+        EMPTY,
+        EXIST,
+        REGISTERED,
+    }
+
+    internal static class DataDefine
+    {
+        // 睡眠ステージ（ステージ文字列の値）
+        internal enum SleepStage
+        {
+            Waking = 1,
+            SemiSleep = 2,
+            REM = 3,
+            Sleep = 4,
+        }
+    }
 }

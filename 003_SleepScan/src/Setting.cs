@@ -8,6 +8,6 @@ namespace SleepScan
         /// <summary>
         /// 管理者ログイン判定フラグ
         /// </summary>
-        public static bool IsAdminLogin;
+        public static bool IsAdminLogin = Properties.Settings.Default.AdminLogin;
     }
 }

@@ -78,7 +78,7 @@ namespace SleepScan
                         cidPath = path + CID;
                         errPath = cidPath + @"\error";
                         analyzedPath = cidPath + @"\analyzed";
-                        datPath = Directory.GetDirectoryRoot(path);
+                        datPath = path.Remove(path.Length - ConfigControl.PATH_INFO.Length);
                         return true;
                     }
                 }
@@ -93,7 +93,7 @@ namespace SleepScan
             cidPath = path + cid;
             errPath = cidPath + @"\error";
             analyzedPath = cidPath + @"\analyzed";
-            datPath = Directory.GetDirectoryRoot(path);
+            datPath = path.Remove(path.Length - ConfigControl.PATH_INFO.Length);
             if (Directory.Exists(path))
             {
                 foreach (string dirName in Directory.GetDirectories(path))
@@ -108,7 +108,7 @@ namespace SleepScan
                         cidPath = path + CID;
                         errPath = cidPath + @"\error";
                         analyzedPath = cidPath + @"\analyzed";
-                        datPath = Directory.GetDirectoryRoot(path);
+                        datPath = path.Remove(path.Length - ConfigControl.PATH_INFO.Length);
                         return true;
                     }
                 }
@@ -420,7 +420,7 @@ namespace SleepScan
                     cidPath = path + cid;
                     errPath = cidPath + @"\error";
                     analyzedPath = cidPath + @"\analyzed";
-                    datPath = Directory.GetDirectoryRoot(path);
+                    datPath = path.Remove(path.Length - ConfigControl.PATH_INFO.Length);
                     // フォルダ作成は、解析ファイルの読込と書込時に行う
                 }
                 return true;
