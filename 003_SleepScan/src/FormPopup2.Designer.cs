@@ -13,9 +13,9 @@ namespace SleepScan {
         //メッセージラベル（呼び出し元が文言を設定する）
         public System.Windows.Forms.Label label1;
         //OKボタン
-        private System.Windows.Forms.Button btnOK;
+        protected System.Windows.Forms.Button btnOK;
         //キャンセルボタン
-        private System.Windows.Forms.Button btnCancel;
+        protected System.Windows.Forms.Button btnCancel;
 
         //オーバーライド
         protected override void Dispose(bool disposing) {

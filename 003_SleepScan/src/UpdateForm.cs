@@ -3,21 +3,15 @@ using System.Windows.Forms;
 
 namespace SleepScan
 {
-	public partial class UpdateForm : Form
+	// 説明画面（解析方法が新しくなっていない間、起動毎に表示）
+	public class UpdateForm : FormPopup
 	{
 		//コンストラクタ
 		public UpdateForm()
 		{
-			InitializeComponent();
+			this.Name = "UpdateForm";
+			this.label1.Text = "このソフトウェアは、従来の解析方法で睡眠データを解析します。\r\n\r\n新しい解析方法とは解析結果が異なる場合がありますので、ご了承ください。";
+			this.StartPosition = FormStartPosition.CenterScreen;
 		}
-
-		#region 画面遷移系
-
-		private void btnOK_Click(object sender, EventArgs e)
-		{
-			this.Close();
-		}
-
-		#endregion
 	}
 }

@@ -3,7 +3,8 @@ using System.Windows.Forms;
 
 namespace SleepScan
 {
-	public partial class UpdateForm2 : Form
+	// 解析方法選択画面（初回起動時）
+	public class UpdateForm2 : FormPopup2
 	{
 		#region メンバ変数
 
@@ -15,23 +16,17 @@ namespace SleepScan
 		//コンストラクタ
 		public UpdateForm2()
 		{
-			InitializeComponent();
+			this.Name = "UpdateForm2";
+			this.label1.Text = "睡眠データの解析方法が新しくなりました。\r\n新しい解析方法を使用しますか？\r\n\r\n※「いいえ」を選んだ場合は、従来の解析方法で解析します。";
+			this.btnOK.Text = "はい";
+			this.btnCancel.Text = "いいえ";
+			this.StartPosition = FormStartPosition.CenterScreen;
 		}
 
-		#region 画面遷移系
-
-		private void btnYes_Click(object sender, EventArgs e)
+		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
-			this.isFirst = true;
-			this.Close();
+			this.isFirst = (this.DialogResult == DialogResult.OK);
+			base.OnFormClosed(e);
 		}
-
-		private void btnNo_Click(object sender, EventArgs e)
-		{
-			this.isFirst = false;
-			this.Close();
-		}
-
-		#endregion
 	}
 }

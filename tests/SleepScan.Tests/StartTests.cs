@@ -44,7 +44,7 @@ namespace SleepScan.Tests
             {
                 var f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible);
                 if (f == null) return;
-                if (f is UpdateForm2) Ui.Click(f, "btnNo");
+                if (f is UpdateForm2) Ui.Click(f, "btnCancel");
                 else if (f is UpdateForm) Ui.Click(f, "btnOK");
                 else if (!(f is Form1)) { seen.Add(f.Text); f.Close(); return; }
                 else if (((Label)Ui.Get(f, "label3")).Text != "SDメモリーカードを入れてください" || !Ui.Has(f, "btn_SdRead_Cognizance")) return;
