@@ -39,6 +39,30 @@ namespace SleepScan.Tests
             app.Click("btn_Check");
         }
 
+        // J4 and J10 on a started App: registers Name on the blank sample card with auto-analysis on,
+        // logs in and lets the analysis run; the rejected recording goes to the card's error\User1
+        // (キャンセル on the error list). Ends on the stage chart with the three nights loaded.
+        public static void RegisteredWithNights(App app)
+        {
+            app.WaitFor("btn_NewLogin");
+            app.Click("btn_NewLogin");
+            app["usermei"].Text = Name;
+            app["newpassword"].Text = Pass;
+            app["newpasswordkakunin"].Text = Pass;
+            app.Click(Sex == "man" ? "radio2" : "radio1");
+            ((ComboBox)app["year"]).SelectedItem = Birth.Year.ToString();
+            ((ComboBox)app["month"]).SelectedItem = Birth.Month.ToString();
+            ((ComboBox)app["day"]).SelectedItem = Birth.Day.ToString();
+            Ui.Click((Control)Ui.Get(Ui.Get(app.Form, "ctl_loginInfo"), "chkAutoAnalysis"));
+            app.Click("btn_OK");
+            app.WaitFor("btn_UserLogin");
+            app["newpassword"].Text = Pass;
+            app.Click("btn_UserLogin");
+            app.WaitFor("btn_ErrDelete");
+            app.Click("btn_Cancel");
+            Ui.WaitFor(() => Ui.Get(app.Form, "currentgamen_id").ToString() == "MENU_SUTENJI");
+        }
+
         static void Assert(bool ok) { if (!ok) throw new InvalidOperationException("fixture"); }
     }
 }
