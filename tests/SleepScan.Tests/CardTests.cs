@@ -131,6 +131,8 @@ namespace SleepScan.Tests
                 Assert.Equal(2, Files(app.Pc, "*.spd").Length);
                 Assert.Equal(Files(app.Pc, "*.spd"), Files(CardUser(app, "User1"), "*.spd"));
                 Assert.Equal(new[] { "T1AC1095.dat", "T1AC218E.dat" }, Files(app.Card, "*.dat"));
+                app.Click("btn_dataexist");         // 未解析データあり: the rest are offered again
+                Assert.Equal(2, ((CheckedListBox)app["checkedListBox"]).Items.Count);
             }
         }
 
