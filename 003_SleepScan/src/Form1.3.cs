@@ -129,7 +129,7 @@ namespace SleepScan
             ctl_UserList.dgvViewUsers.AllowUserToResizeRows = false;
             ctl_UserList.dgvViewUsers.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             ctl_UserList.dgvViewUsers.RowHeadersWidthSizeMode = DataGridViewRowHeadersWidthSizeMode.DisableResizing;
-            ctl_UserList.dgvViewUsers.RowTemplate.Height = 21;
+            ctl_UserList.dgvViewUsers.RowTemplate.Height = 27;     // 21 では代替フォントの文字が描画されない
             ctl_UserList.dgvViewUsers.RowHeadersVisible = false;
             ctl_UserList.dgvViewUsers.DefaultCellStyle.Font = fontMUG14B;
             ctl_UserList.dgvViewUsers.DefaultCellStyle.ForeColor = grey89Color;
@@ -160,9 +160,7 @@ namespace SleepScan
             ctl_UserList.dgvViewUsers.Columns[3].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
             ctl_UserList.dgvViewUsers.Columns[4].Width = 170;
             ctl_UserList.dgvViewUsers.Columns[4].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            ctl_UserList.dgvViewUsers.Columns[5].Width = 0;
             ctl_UserList.dgvViewUsers.Columns[5].Visible = false;
-            ctl_UserList.dgvViewUsers.Columns[6].Width = 0;
             ctl_UserList.dgvViewUsers.Columns[6].Visible = false;
 
             // ===================================================
