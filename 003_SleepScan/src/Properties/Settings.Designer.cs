@@ -51,7 +51,7 @@ namespace SleepScan.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("CHANGEME")]
+        [global::System.Configuration.DefaultSettingValueAttribute("CHANGE_ME_ADMIN_PASSWORD")]
         public string AdminPass {
             get {
                 return ((string)(this["AdminPass"]));
