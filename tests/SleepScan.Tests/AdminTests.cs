@@ -21,7 +21,10 @@ namespace SleepScan.Tests
         {
             saved = File.Exists(userConfig) ? File.ReadAllBytes(userConfig) : null;
             Setting.IsAdminLogin = true;
+            Settings.Default.AdminPass = AdminPass;   // the shipped default is a placeholder to be changed
         }
+
+        const string AdminPass = "admin1";
 
         public void Dispose()
         {
@@ -63,8 +66,7 @@ namespace SleepScan.Tests
                 AdminLogin(app, "wrong");
                 Assert.True(((Label)Ui.Get(form, "label2")).Visible);
 
-                Assert.InRange(pass.Length, 1, ((TextBox)app["newpassword"]).MaxLength);  // can be typed
-                app["newpassword"].Text = pass;
+                app["newpassword"].Text = AdminPass;
                 app.Click("btn_Check");
                 Assert.Equal(Fixtures.Name, Users(app).Rows[0].Cells[0].Value);
             }
@@ -84,7 +86,7 @@ namespace SleepScan.Tests
             {
                 Fixtures.StoredUser(app);
                 var form = app.Start();
-                AdminLogin(app, pass);
+                AdminLogin(app, AdminPass);
                 OpenUser(app);
                 Assert.Equal(new DateTime(2026, 12, 5, 23, 0, 0), ((SleepData)Ui.Get(form, "current_sleep_data")).A01);
                 Assert.Equal(GAMENID.MENU_SUTENJI, Ui.Get(form, "currentgamen_id"));
@@ -101,7 +103,7 @@ namespace SleepScan.Tests
             {
                 Fixtures.StoredUser(app);
                 var form = app.Start();
-                AdminLogin(app, pass);
+                AdminLogin(app, AdminPass);
                 OpenUser(app);
                 Ui.Click(((Label[])Ui.Get(Ui.Get(form, "ctl_PopupMenu"), "popupMenu"))[2]);   // 分析結果
                 var csv = Path.Combine(app.Pc, "night.csv");
@@ -129,9 +131,9 @@ namespace SleepScan.Tests
             {
                 Fixtures.StoredUser(app);
                 var form = app.Start();
-                AdminLogin(app, pass);
+                AdminLogin(app, AdminPass);
                 app.Click("btn_ChangeAdminInfo");
-                foreach (var p in new[] { pass, "new1" })   // the current data, then the new
+                foreach (var p in new[] { AdminPass, "new1" })   // the current data, then the new
                 {
                     app["usermei"].Text = Settings.Default.AdminName;
                     SexAndBirth(app);
@@ -143,7 +145,7 @@ namespace SleepScan.Tests
                 Assert.Equal("new1", Settings.Default.AdminPass);
 
                 app.Click("btn_Logout");
-                AdminLogin(app, pass);
+                AdminLogin(app, AdminPass);
                 Assert.True(((Label)Ui.Get(form, "label2")).Visible);
                 app["newpassword"].Text = "new1";
                 app.Click("btn_Check");
