@@ -759,7 +759,7 @@ namespace SleepScan {
 
             // 終了時刻までの差分
             TimeSpan ajustSpan = _startDate.AddHours(_hour) - _endDate;
-            double minOffset1 = GetStageXMove(60 - _endDate.Minute, 60);
+            double minOffset1 = (_endDate.Minute == 0 && _endDate.Second == 0) ? 0 : GetStageXMove(60 - _endDate.Minute, 60);
 
             if (ajustSpan.TotalHours < 0) {
                 deltaX = _width - (x_move * minOffset);
@@ -784,7 +784,7 @@ namespace SleepScan {
                 ajustMiniStage = ((ctl_kekka.bar.Value * 60) - _startDate.Minute) * 2;
 
                 if (ctl_kekka.bar.Value + ctl_kekka.bar.LargeChange == ctl_kekka.bar.Maximum + 1) {
-                    deltaX = _width - (x_move * GetStageXMove(60 - _endDate.Minute, 60));
+                    deltaX = _width - (x_move * minOffset1);
                     ajustX = current_sleep_data.stage_len;
                 } else {
                     ajustX = NowHour * 60 * 2 + ajustMiniStage;   
