@@ -596,12 +596,12 @@ namespace SleepScan
             }
             if (chkStatus / 4 >= 1)
             {
-                isExer = true;
+                isNap = true;
                 chkStatus = chkStatus - 4;
             }
             if (chkStatus / 2 >= 1)
             {
-                isNap = true;
+                isExer = true;
                 chkStatus = chkStatus - 2;
             }
             if (chkStatus / 1 >= 1)
