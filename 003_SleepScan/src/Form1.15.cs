@@ -354,7 +354,8 @@ namespace SleepScan
     		}
 			
 			flag = false;
-			for (int i = start; i < width; i++)
+			sx = count = 0;
+			for (int i = start; i < width+start; i++)
 			{
 				int stage = Int32.Parse(data.Substring(i, 1));
 				if (stage == 0)	//浅い睡眠
