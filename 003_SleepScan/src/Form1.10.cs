@@ -731,6 +731,7 @@ namespace SleepScan
                 this.label1.Visible = false;
                 return;
             }
+            selectUserIndex = currentUser.id;
             // The information screen is shown before DealInheritAnalysis runs, and both receive
             // the same STR_INFO2 text.
             InitializeShowInfo(
@@ -954,6 +955,7 @@ namespace SleepScan
                 // REGISTERED logs in as the first entry of the PC configuration, so that data list
                 // must hold at least one user by this point.
                 currentUser = ConfigControl._configPC.data[0];
+                selectUserIndex = currentUser.id;
                 InitializeUserLogin(false);
             }
             else
