@@ -48,7 +48,7 @@ namespace SleepScan
 			foreach (SleepData rr in sleep_data)
 			{
 				// 13時未満は前日計測分
-				if (rr.A01.Hour < 13)
+				if (0 < i && rr.A01.Hour < 13)
 					rr.sokutei_hiduke = rr.sokutei_hiduke.AddDays(-1);
 				C03Average += rr.C03;
 
