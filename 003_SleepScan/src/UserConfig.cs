@@ -246,7 +246,6 @@ namespace SleepScan
                 AutoAnalysis = value.AutoAnalysis;
                 SdRawDataDelete = value.SdRawDataDelete;
                 SdResultDataStore = value.SdResultDataStore;
-                AlertEnable = value.AlertEnable;
                 // スロット数・解析フォルダ数
                 int createFolderLength = MAX;
                 if (!SdCardFourUsers)
