@@ -589,6 +589,8 @@ namespace SleepScan
             if (first > gurafu_time) gurafu_time = first;
             gurafu_kikan = 0;
             gurafu_time = current_sleep_data.A01;
+            if (13 > gurafu_time.Hour)
+                gurafu_time = gurafu_time.AddDays(-1);
             DrawGurafu();
         }
 
@@ -613,6 +615,8 @@ namespace SleepScan
                     break;
             }
             gurafu_time = current_sleep_data.A01;
+            if (13 > gurafu_time.Hour)
+                gurafu_time = gurafu_time.AddDays(-1);
             DateTime first = sleep.sleep_data[0].A01;
             if (13 > sleep.sleep_data[0].A01.Hour)
             {
@@ -639,6 +643,8 @@ namespace SleepScan
             ctl_gurafu.picBoxTugi.Visible = true;
             gurafu_kikan = 2;
             gurafu_time = current_sleep_data.A01;
+            if (13 > gurafu_time.Hour)
+                gurafu_time = gurafu_time.AddDays(-1);
             DrawGurafu();
         }
 
