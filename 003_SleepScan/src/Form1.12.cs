@@ -695,7 +695,8 @@ namespace SleepScan
         */
         private void datasyuukei_JikanSaityouClick(Object sender, EventArgs e)
         {
-            current_sleep_data = sleep.sleep_data[data_syuukei.JikanLongestIndex];
+            current_sleep_index = data_syuukei.JikanLongestIndex;
+            current_sleep_data = sleep.sleep_data[current_sleep_index];
             InitializeSutenji();
         }
 
@@ -706,7 +707,8 @@ namespace SleepScan
         */
         private void datasyuukei_JikanSaitanClick(Object sender, EventArgs e)
         {
-            current_sleep_data = sleep.sleep_data[data_syuukei.JikanShortestIndex];
+            current_sleep_index = data_syuukei.JikanShortestIndex;
+            current_sleep_data = sleep.sleep_data[current_sleep_index];
             InitializeSutenji();
         }
 
@@ -717,7 +719,8 @@ namespace SleepScan
         */
         private void datasyuukei_TensuSaikouClick(Object sender, EventArgs e)
         {
-            current_sleep_data = sleep.sleep_data[data_syuukei.TensuHighestIndex];
+            current_sleep_index = data_syuukei.TensuHighestIndex;
+            current_sleep_data = sleep.sleep_data[current_sleep_index];
             InitializeTensuu();
         }
 
@@ -728,7 +731,8 @@ namespace SleepScan
         */
         private void datasyuukei_TensuSaiteiClick(Object sender, EventArgs e)
         {
-            current_sleep_data = sleep.sleep_data[data_syuukei.TensuLowestIndex];
+            current_sleep_index = data_syuukei.TensuLowestIndex;
+            current_sleep_data = sleep.sleep_data[current_sleep_index];
             InitializeTensuu();
         }
 
@@ -749,7 +753,6 @@ namespace SleepScan
         */
         private void datasyuukei_GotoDataClick(Object sender, EventArgs e)
         {
-            current_sleep_data = sleep.sleep_data[data_syuukei.TensuLowestIndex];
             InitializeData();
         }
 
