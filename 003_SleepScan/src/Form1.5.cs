@@ -357,6 +357,8 @@ namespace SleepScan
             DataGridViewCellStyle style = new DataGridViewCellStyle();
             style.SelectionBackColor = whiteColor;
             style.SelectionForeColor = grey89Color;
+            style.Font = this.font12B;
+            style.ForeColor = grey89Color;
             this.ctl_data.dgvAlert.DefaultCellStyle = style;
 
             DateTime dt = DateTime.Now;
@@ -365,6 +367,7 @@ namespace SleepScan
                 dt = this.current_sleep_data.sokutei_hiduke;
             }
 
+            this.ctl_data.userControl.ClearDispDate();
             SetCalendar(this.ctl_data.userControl, 735, 56, dt.Year, dt.Month);
 
             #endregion プロパティの設定
