@@ -154,6 +154,7 @@ namespace SleepScan.Tests
                     Ui.Pump(1000);
                 }
                 t.Stop();
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => !(f is Form1)).ToList()) f.Dispose();   // Mono's hidden print status windows
                 Assert.Equal(3, previews);
                 Ui.WaitFor(() => count() >= before + 3);
             }
