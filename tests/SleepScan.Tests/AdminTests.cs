@@ -110,7 +110,7 @@ namespace SleepScan.Tests
                 var timer = new Timer { Interval = 300 };
                 timer.Tick += (s, e) =>
                 {
-                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form);
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
                     if (dialog == null) return;
                     timer.Stop();
                     // Mono's save dialog: the editable combo box is the file name, then Save.

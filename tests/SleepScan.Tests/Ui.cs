@@ -135,6 +135,8 @@ namespace SleepScan.Tests
         {
             if (Form != null) Form.Dispose();
             Ui.SetSetting("SdCardPath", "");
+            foreach (var dir in new[] { Pc, Card })
+                try { if (dir != "") Directory.Delete(dir, true); } catch (IOException) { }
         }
     }
 }
