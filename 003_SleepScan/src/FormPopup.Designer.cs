@@ -13,7 +13,7 @@ namespace SleepScan {
         //メッセージラベル（呼び出し元が文言を設定する）
         public System.Windows.Forms.Label label1;
         //OKボタン
-        private System.Windows.Forms.Button btnOK;
+        protected System.Windows.Forms.Button btnOK;
 
         //オーバーライド
         protected override void Dispose(bool disposing) {
