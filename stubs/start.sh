@@ -18,6 +18,9 @@ echo "card: $card/"
 
 cd "$out"
 export MONO_IOMAP=all
+# Japanese first: fontconfig then gives the program's font names IPAGothic (fonts-ipafont-gothic),
+# whose metrics fit the forms' layout.
+export FC_LANG=ja
 if [ -z "${DISPLAY:-}" ]; then
     exec xvfb-run -a mono "$exe"
 else

@@ -758,7 +758,7 @@ namespace SleepScan {
             double minOffset = GetStageXMove(_startDate.Minute, 60);
 
             // 終了時刻までの差分
-            TimeSpan ajustSpan = _startDate.AddHours(_hour) - _endDate;
+            TimeSpan ajustSpan = _startDate.AddMinutes(-_startDate.Minute).AddHours(_hour) - _endDate;
             double minOffset1 = (_endDate.Minute == 0 && _endDate.Second == 0) ? 0 : GetStageXMove(60 - _endDate.Minute, 60);
 
             if (ajustSpan.TotalHours < 0) {

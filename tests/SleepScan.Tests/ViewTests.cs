@@ -118,6 +118,22 @@ namespace SleepScan.Tests
             }
         }
 
+        // 12/01 23:30-05:30 zoomed to 6 hours (23:00-05:00): its REM run 03:39-04:04 lies at 03:52
+        // (x 120 + 4.87 h * 586 / 6), not squeezed to the left.
+        [Fact]
+        public void J15_ZoomedNightOffTheHourKeepsItsTimeScale()
+        {
+            using (var app = new App(card: false))
+            {
+                var form = ViewStored(app);
+                Click(Ui.Find(app["userControl11"], "day02"));
+                Click(Ctl<Label>(app, "ctl_kekka", "btnZoom"));
+                Assert.Equal(6, Ui.Get(form, "NowHour"));
+                Assert.Equal("05:00", Ctl<Label>(app, "ctl_kekka", "labelGurafuSyuuryou").Text);
+                Assert.Equal(Common.REM_Color.ToArgb(), Pixel(app, "ctl_kekka", 595, 357));
+            }
+        }
+
         [Fact]
         public void J16_CalendarDayShowsThatNightOnTheSameScreen()
         {
