@@ -787,6 +787,7 @@ namespace MyCalendar
                 {
                     prevpicture.Image = (Image)(listDayImageInActive[nPrevMonthDays - nStartWeek + i] as Image).Clone();
                 }
+                SetDayFrame(prevpicture.Image, flag_dispdata, flag_sleepdata);
             }
 
             // Trailing cells fill the rest of the 42 with the next month's days 1, 2 and so on.
@@ -814,6 +815,7 @@ namespace MyCalendar
                 {
                     nextpicture.Image = (Image)(listDayImageInActive[i] as Image).Clone();
                 }
+                SetDayFrame(nextpicture.Image, flag_dispdata, flag_sleepdata);
             }
         }
 
@@ -827,11 +829,13 @@ namespace MyCalendar
             {
                 Graphics g = Graphics.FromImage(image);
                 g.DrawImage(bmpDisp, 0, 0);
+                g.Dispose();
             }
             else if (flag_sleepdata)
             {
                 Graphics g = Graphics.FromImage(image);
                 g.DrawImage(bmpData, 0, 0);
+                g.Dispose();
             }
         }
 

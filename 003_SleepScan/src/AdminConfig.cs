@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Security.Cryptography;
 
 namespace SleepScan
 {
@@ -45,7 +46,7 @@ namespace SleepScan
             {
                 if (admin[i].name != null && admin[i].pass != null)
                 {
-                    if (admin[i].name.CompareTo(user) == 0 && admin[i].pass.CompareTo(password) == 0)
+                    if (admin[i].name.CompareTo(user) == 0 && MatchPassword(admin[i].pass, password))
                     {
                         result = admin[i];
                         break;
@@ -64,7 +65,7 @@ namespace SleepScan
                 if (admin[i].name != null && admin[i].pass != null
                     && admin[i].sex != null)
                 {
-                    if (admin[i].name.CompareTo(name) == 0 && admin[i].pass.CompareTo(pass) == 0
+                    if (admin[i].name.CompareTo(name) == 0 && MatchPassword(admin[i].pass, pass)
                         && admin[i].sex.CompareTo(sex) == 0 && admin[i].birth.CompareTo(birth) == 0)
                     {
                         result = admin[i];
@@ -84,12 +85,36 @@ namespace SleepScan
 
             // Adminユーザ情報
             Properties.Settings.Default.AdminName = admininfo.name;
-            Properties.Settings.Default.AdminPass = admininfo.pass;
+            Properties.Settings.Default.AdminPass = HashPassword(admininfo.pass);
             Properties.Settings.Default.AdminBirth = admininfo.birth;
             Properties.Settings.Default.AdminSex = admininfo.sex;
             Properties.Settings.Default.Save();
 
             return true;
+        }
+
+        // 管理者パスワードはソルト付きハッシュ（PBKDF2）で保存する。設定ファイルに平文で書かれた値もそのまま照合する
+        private const string HASH_PREFIX = "PBKDF2$";
+
+        private static string HashPassword(string pass)
+        {
+            using (Rfc2898DeriveBytes kdf = new Rfc2898DeriveBytes(pass, 16, 10000))
+            {
+                return HASH_PREFIX + Convert.ToBase64String(kdf.Salt) + "$" + Convert.ToBase64String(kdf.GetBytes(32));
+            }
+        }
+
+        private static bool MatchPassword(string stored, string pass)
+        {
+            if (!stored.StartsWith(HASH_PREFIX))
+            {
+                return stored.CompareTo(pass) == 0;
+            }
+            string[] parts = stored.Split('$');
+            using (Rfc2898DeriveBytes kdf = new Rfc2898DeriveBytes(pass, Convert.FromBase64String(parts[1]), 10000))
+            {
+                return parts[2] == Convert.ToBase64String(kdf.GetBytes(32));
+            }
         }
     }
 }

@@ -943,7 +943,7 @@ namespace SleepScan
                 return false;
             }
 
-            if (fileName.Length != "Tyymnnnn.dat".Length)
+            if (fileName.Length != "Tyymnnnn.dat".Length && fileName.Length != "Tyymnnnn.nstd".Length)
             {
                 return false;
             }
@@ -992,7 +992,7 @@ namespace SleepScan
                 return false;
             }
 
-            if (fileName.Length != "syymnnnn.dat".Length)
+            if (fileName.Length != "syymnnnn.dat".Length && fileName.Length != "syymnnnn.nstd".Length)
             {
                 return false;
             }
@@ -1108,7 +1108,7 @@ namespace SleepScan
         /// <param name="target_dir">削除するディレクトリ</param>
         public static bool DeleteDirectory(string target_dir)
         {
-            bool a = false;
+            bool a = true;
 
             string[] files = System.IO.Directory.GetFiles(target_dir);
             string[] dirs = System.IO.Directory.GetDirectories(target_dir);

@@ -40,6 +40,16 @@ namespace SleepScan
 				string buff = rr.sokutei_hiduke.ToString("yyyy/MM");
 				if (dataAlert.dateMonth != buff)
 				{
+					// 月末まで続いた連続アラートはその月に数え、翌月は数え直す
+					if (E03SerialAlertTotal > dataAlert.E03SerialAlertTotal)
+						dataAlert.E03SerialAlertTotal = E03SerialAlertTotal;
+					if (E04SerialAlertTotal > dataAlert.E04SerialAlertTotal)
+						dataAlert.E04SerialAlertTotal = E04SerialAlertTotal;
+					if (E05SerialAlertTotal > dataAlert.E05SerialAlertTotal)
+						dataAlert.E05SerialAlertTotal = E05SerialAlertTotal;
+					if (E06SerialAlertTotal > dataAlert.E06SerialAlertTotal)
+						dataAlert.E06SerialAlertTotal = E06SerialAlertTotal;
+					E03SerialAlertTotal = E04SerialAlertTotal = E05SerialAlertTotal = E06SerialAlertTotal = 0;
 					dataAlert.level = Common.GetAlertLevel(dataAlert.total, levelLevel1Over);
 					dataAlertList.Insert(0, dataAlert);
 					levelLevel1Over = 0;

@@ -368,6 +368,7 @@ namespace SleepScan
             FormPopup form_popup = new FormPopup();
             form_popup.label1.Text = text;
             DialogResult result = form_popup.ShowDialog();
+            form_popup.Dispose();
             return result;
         }
         /// <summary>
@@ -382,6 +383,7 @@ namespace SleepScan
             FormPopup2 form_popup = new FormPopup2();
             form_popup.label1.Text = text;
             DialogResult result = form_popup.ShowDialog();
+            form_popup.Dispose();
             return result;
         }
 
@@ -838,6 +840,7 @@ namespace SleepScan
 
             FrmUserHelp frmHelp = new FrmUserHelp(view_mode);
             frmHelp.ShowDialog();
+            frmHelp.Dispose();
 
         }
         #endregion

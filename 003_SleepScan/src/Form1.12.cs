@@ -817,6 +817,7 @@ namespace SleepScan
                 {
                     e.Cancel = true;
                     ctl_kekka.printDialog1.Document = doc;
+                    ctl_kekka.printDialog1.Document.PrintPage -= new PrintPageEventHandler(Document_PrintPage);
                     ctl_kekka.printDialog1.Document.PrintPage += new PrintPageEventHandler(Document_PrintPage);
                     if (ctl_kekka.printDialog1.ShowDialog() == DialogResult.OK)
                     {
@@ -933,7 +934,7 @@ namespace SleepScan
                     else if (i == boxes.Length - 1)
                         bitmapg.DrawString("睡眠点数", font10B, b, 1430, pithePoint[i].Y - 35);
                 }
-                bitmapg.DrawLines(new System.Drawing.Pen(b, (float)2), pithePoint);
+                using (Pen pen = new System.Drawing.Pen(b, (float)2)) bitmapg.DrawLines(pen, pithePoint);
 
                 for (int i = 0; i < sleepTitleNames.Length; i++)
                 {
@@ -945,6 +946,9 @@ namespace SleepScan
             {
                 if (bitmapg != null)
                     bitmapg.Dispose();
+                b.Dispose();
+                blue.Dispose();
+                red.Dispose();
             }
             printBox.Refresh();
             return printBox;

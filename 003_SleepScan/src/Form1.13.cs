@@ -181,7 +181,7 @@ namespace SleepScan
                     for (int i = 0; i < 3; i++)
                     {
                         var stringSize = g.MeasureString(adviceText[i], this.font9B);
-                        g.FillRectangle(new SolidBrush(this.yellow247153Color), 1166, 308 + i * 100, (int)stringSize.Width + 24, (int)stringSize.Height + 2);
+                        using (var brush = new SolidBrush(this.yellow247153Color)) g.FillRectangle(brush, 1166, 308 + i * 100, (int)stringSize.Width + 24, (int)stringSize.Height + 2);
                         g.DrawString("●", this.font9B, text_title_brush, new Point(1166, 310 + i * 100));
                         g.DrawString(adviceText[i], this.font9B, text_title_brush, new Point(1190, 310 + i * 100));
                         g.DrawString(adviceNote[i], this.font9, text_title_brush, new RectangleF(1190, 336 + i * 100, 425, 65));
@@ -221,7 +221,7 @@ namespace SleepScan
                             new RectangleF(1120, 834 + i * 37, 60, 20), timeText_center);
                         g.DrawString(caption13[i], font7B, text_title_brush, 
                             new RectangleF(1570, 834 + i * 37, 60, 20), timeText_right);
-                        this.DrawResultLine(g, new Pen(this.blue133Color, 5f), 660, 855 + i * 37, 973, value[i, 0], value[i, 1], value[i, 2]);
+                        using (var pen = new Pen(this.blue133Color, 5f)) this.DrawResultLine(g, pen, 660, 855 + i * 37, 973, value[i, 0], value[i, 1], value[i, 2]);
                     }
                 }
             }
@@ -317,12 +317,14 @@ namespace SleepScan
                     g.DrawLine(bufPen, start, end);         //水平線
 
                     start = end;
-                    end.Y = posY[nextStage - 1];            //次回の値を入力
+                    if (nextStage != 0)
+                    {
+                        end.Y = posY[nextStage - 1];            //次回の値を入力
 
-                    g.DrawLine(this.stage_pen_black, start, end);   //垂直線
-
-                    posX += stageLength;        //次回への始点の差分
+                        g.DrawLine(this.stage_pen_black, start, end);   //垂直線
+                    }
                 }
+                posX += stageLength;        //次回への始点の差分
             }
         }
         #endregion
@@ -547,7 +549,7 @@ namespace SleepScan
 
                                 if (pen == pen2)
                                 {
-                                    var rp = reDrawList.Where(p => p.StartP.Y == startP.Y && p.EndP.X >= startP.X).FirstOrDefault();
+                                    var rp = reDrawList.Where(p => p.StartP.Y == startP.Y && p.Idx == j2 - 1).FirstOrDefault();
                                     if (rp == null)
                                     {
                                         reDrawList.Add(new MyPoint() { Idx = j2, Pen = pen, StartP = startP, EndP = endP });
@@ -592,6 +594,7 @@ namespace SleepScan
                             // 各日の睡眠点数と睡眠時間を表示する
                             Brush numbrush = new SolidBrush(Color.White);
                             g.FillRectangle(numbrush, 876, HM_POSY - j * 51 - 6, 215, 35);
+                            numbrush.Dispose();
                             g.DrawString(data.B01.ToString(), font11B, text_title_brush, new RectangleF(870, HM_POSY - j * 51, 70, 22), text_rltext_right);
                             g.DrawString(string.Format("{0,2}時間{1,2}分", Math.Floor(data.C03 / 60).ToString("0"), (data.C03 % 60).ToString("00")), font10B, text_title_brush,
                               new RectangleF(950, (HM_POSY - j * 51) + 2, 140, 22), text_rltext_right);

@@ -743,6 +743,8 @@ namespace SleepScan {
         /// 経過時間グラフに睡眠ステージを表示する
         /// </summary>
         public void DrawStage(int _left, int _top, int _width, int _height, int _hour, DateTime _startDate, DateTime _endDate) {
+            if (stage_pen_black != null) stage_pen_black.Dispose();
+            if (stage_pen_red != null) stage_pen_red.Dispose();
             stage_pen_black = new Pen(Color.FromArgb(181, 223, 247), 2f);
             stage_pen_red = new Pen(Common.wakingUp_Color, 9f);
             Pen stage_pen_BlueDeep = new Pen(Common.deepSleep_Color, 9f);
@@ -849,6 +851,9 @@ namespace SleepScan {
 
                 x_hajime += xx;
             }
+            stage_pen_BlueDeep.Dispose();
+            stage_pen_blue.Dispose();
+            stage_pen_blueIi.Dispose();
 
             // 経過時間のX座標描画
             Image drawImage = (Image)resources.GetObject("stage_tri_s");
@@ -874,6 +879,7 @@ namespace SleepScan {
                     if (i != (stageary.Length - 1)) {
                         continue;
                     }
+                    i++;    // 末尾の覚醒：連続の次の位置とする
                 }
                 if (gObj > 0 && gObj < lens) {
                     if ((i - gObj) == 0) {
@@ -949,7 +955,7 @@ namespace SleepScan {
             for (int i = 0; i <= current_sleep_data.stage_len - 1; i++) {
                 int level0 = int.Parse((current_sleep_data.stage.Substring(i, 1)));
                 int level1 = level0;
-                if (i + 1 < current_sleep_data.stage_len - 1) {
+                if (i + 1 <= current_sleep_data.stage_len - 1) {
                     level1 = int.Parse((current_sleep_data.stage.Substring(i + 1, 1)));
                 }
 

@@ -244,6 +244,14 @@ namespace SleepScan
                 startschudule = startschudule.AddDays(1);
             }
 
+            g.Dispose();
+            brush_end.Dispose();
+            brush_start.Dispose();
+            brush_ihln.Dispose();
+            brush_kagetu.Dispose();
+            brush_week_normal.Dispose();
+            brush_week_sat.Dispose();
+            brush_week_sun.Dispose();
             ctl_nissi.pictureBoxBase.Refresh();
         }
 
@@ -329,7 +337,7 @@ namespace SleepScan
                         }
                         count++;
 
-                        g.FillRectangle(new SolidBrush(red231Color),
+                        using (Brush brush = new SolidBrush(red231Color)) g.FillRectangle(brush,
 							rect.X + (sx - start) * (float)pos,
 							rect.Y,
 							count*(float)pos,
@@ -346,7 +354,7 @@ namespace SleepScan
                     count = 6;
                 }
 
-                g.FillRectangle(new SolidBrush(red231Color),
+                using (Brush brush = new SolidBrush(red231Color)) g.FillRectangle(brush,
 					rect.X + (sx - start) * (float)pos, 
 					rect.Y, 
 					count * (float)pos, 
@@ -371,7 +379,7 @@ namespace SleepScan
                 {
 					if (flag && count >=2)
 					{
-						g.FillRectangle(new SolidBrush(Color.White),
+						using (Brush brush = new SolidBrush(Color.White)) g.FillRectangle(brush,
 							rect.X + (sx - start) * (float)pos,
 							rect.Y,
 							count*(float)pos,
@@ -383,7 +391,7 @@ namespace SleepScan
 			}
 			if (flag && count >= 2)
 			{
-				g.FillRectangle(new SolidBrush(Color.White),
+				using (Brush brush = new SolidBrush(Color.White)) g.FillRectangle(brush,
 					rect.X + (sx - start) * (float)pos, 
 					rect.Y, 
 					count * (float)pos, 
@@ -449,7 +457,7 @@ namespace SleepScan
                         }
                         count++;
 
-                        g.FillRectangle(new SolidBrush(whiteColor),
+                        using (Brush brush = new SolidBrush(whiteColor)) g.FillRectangle(brush,
 							rect.X + (sx - start) * (float)pos,
 							rect.Y,
 							count*(float)pos,
@@ -466,7 +474,7 @@ namespace SleepScan
                     count = 6;
                 }
 
-                g.FillRectangle(new SolidBrush(whiteColor),
+                using (Brush brush = new SolidBrush(whiteColor)) g.FillRectangle(brush,
 					rect.X + (sx - start) * (float)pos, 
 					rect.Y, 
 					count * (float)pos, 

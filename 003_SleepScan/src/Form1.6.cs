@@ -244,6 +244,7 @@ namespace SleepScan
             this.ctl_nissi.pictureBoxBase.Controls.Add(ctl_nissi.btnDateUp);
 
             this.ResumeLayout(false);
+            this.ResumeLayout(false);
             this.PerformLayout();
 
             nissi_time = current_sleep_data.A01;
@@ -421,12 +422,14 @@ namespace SleepScan
             this.ResumeLayout(false);
             this.PerformLayout();
 
-            this.DrawTensuu(Graphics.FromImage(this.ctl_Tensuu.pictureBoxBase.Image),
+            Graphics g = Graphics.FromImage(this.ctl_Tensuu.pictureBoxBase.Image);
+            this.DrawTensuu(g,
                 487, 615, 245, 371, 45,
                 new object[] { current_sleep_data.E03,
                             current_sleep_data.E04,
                             current_sleep_data.E05,
                             current_sleep_data.E06 });
+            g.Dispose();
             this.ctl_Tensuu.pictureBoxBase.Refresh();
         }
 
@@ -468,7 +471,8 @@ namespace SleepScan
             }
             pt[4] = pt[0];
 
-            g.DrawLines(new Pen(this.red239Color, 3.0f), pt);
+            using (Pen pen = new Pen(this.red239Color, 3.0f))
+                g.DrawLines(pen, pt);
         }
     }
 }

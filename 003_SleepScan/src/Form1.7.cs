@@ -174,6 +174,9 @@ namespace SleepScan
                     DrawResultLine(g, 376, 132 + i * 41, 340, item[i, 0], item[i, 1], item[i, 2]);
                 }
             }
+            brush.Dispose();
+            format1.Dispose();
+            format2.Dispose();
             ctl_Result.pictureBoxBase.Refresh();                        //描画を更新()
 
             //--------------------------
@@ -354,6 +357,8 @@ namespace SleepScan
             Pen pen = new Pen(brush, 3);
 
             DrawResultLine(g, pen, startX, startY, width, minValue, maxValue, value);
+            pen.Dispose();
+            brush.Dispose();
         }
 
         /// <summary>

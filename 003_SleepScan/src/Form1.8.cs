@@ -415,7 +415,7 @@ namespace SleepScan
 		//画面左上タイトル
 		private void SetLabel3(ref Label label, string title, int y, bool visible)
 		{
-			SetLabel3(ref label, title, y, true, grey89Color);
+			SetLabel3(ref label, title, y, visible, grey89Color);
 		}
 		//-------------------高さ指定+表示T/F+Color.
 		//画面左上タイトル
@@ -483,6 +483,9 @@ namespace SleepScan
 				
 				gra.DrawString(drawText, font, fontBrush, x, y);
 			}
+			gra.Dispose();
+			fontBrush.Dispose();
+			backBrush.Dispose();
 		}
 		
 		//チェックボックスUserControl1

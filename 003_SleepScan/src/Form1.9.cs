@@ -17,6 +17,7 @@ namespace SleepScan
     {
         public void DrawGurafu()
         {
+            Image old_image = ctl_gurafu.pictureBoxBase.Image;
             if (gurafu_kikan == 0)
             {
                 ctl_gurafu.pictureBoxBase.Image = ((System.Drawing.Image)(resources.GetObject("gurafu_base")));
@@ -82,6 +83,11 @@ namespace SleepScan
                 ctl_gurafu.picBoxYoubi.Name = "gurafu_btn_time_active";
             }
 
+            if (gurafu_g != null)
+            {
+                gurafu_g.Dispose();
+            }
+            old_image.Dispose();
             gurafu_g = System.Drawing.Graphics.FromImage(ctl_gurafu.pictureBoxBase.Image);
 
             text_brush = new SolidBrush(grey89Color);
@@ -343,7 +349,7 @@ namespace SleepScan
                     }
 
 
-                    if (DateTime.Compare(t0, t1) == 0) continue;
+                    if (DateTime.Compare(t0.Date, t1.Date) == 0) continue;
 
                     if ((start_date.Month == t0.Month) && (start_date.Year == t0.Year))
                     {
@@ -432,7 +438,7 @@ namespace SleepScan
                     }
 
 
-                    if (DateTime.Compare(t0, t1) == 0) continue;
+                    if (DateTime.Compare(t0.Date, t1.Date) == 0) continue;
 
                     if (youbi == t0.DayOfWeek)
                     {
@@ -548,6 +554,7 @@ namespace SleepScan
                 foreach (PicBox box in boxes)
                 {
                     if (box != null) ctl_gurafu.pictureBoxBase.Controls.Remove(box);
+                    if (box != null) box.Dispose();
                 }
  
             }

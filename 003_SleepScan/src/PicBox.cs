@@ -67,7 +67,10 @@ namespace SleepScan
 
         public void InitialLayout(int col)
         {
-            InitialLayout(col, 45, 10, Graphics.FromImage(this.Image));       //10分
+            using (Graphics g = Graphics.FromImage(this.Image))
+            {
+                InitialLayout(col, 45, 10, g);       //10分
+            }
         }
 
 
@@ -86,13 +89,15 @@ namespace SleepScan
                 using (Graphics g = Graphics.FromImage(img))
                 {
                     g.Clear(Common.deepSleep_Color);
-                    g.FillRectangle(new SolidBrush(Common.wakingUp_Color), 0, 0, Width, (float)D1 * (float)Epoch);
-                    g.FillRectangle(new SolidBrush(Common.REM_Color), 0, (float)D1 * (float)Epoch, Width, (float)D3 * (float)Epoch);
-                    g.FillRectangle(new SolidBrush(Common.lightSleep_Color), 0, (float)(D1 + D3) * (float)Epoch, Width, (float)D5 * (float)Epoch);
+                    using (Brush brush = new SolidBrush(Common.wakingUp_Color)) g.FillRectangle(brush, 0, 0, Width, (float)D1 * (float)Epoch);
+                    using (Brush brush = new SolidBrush(Common.REM_Color)) g.FillRectangle(brush, 0, (float)D1 * (float)Epoch, Width, (float)D3 * (float)Epoch);
+                    using (Brush brush = new SolidBrush(Common.lightSleep_Color)) g.FillRectangle(brush, 0, (float)(D1 + D3) * (float)Epoch, Width, (float)D5 * (float)Epoch);
                 }
 
                 Image = img;
                 parentG.DrawImage(Image, Location.X, Location.Y, Width, Height);
+                Image = null;
+                img.Dispose();
             }
             Image = null;
             Refresh();
@@ -112,14 +117,15 @@ namespace SleepScan
             double sum = this.D1 + this.D3 + this.D5 + this.D7;
 
             using (Graphics g = Graphics.FromImage(box.Image))
+            using (Brush brush = new SolidBrush(color))
             {
 
                 float left = 7;
 
-                g.DrawString("覚　醒", font, new SolidBrush(color), left, 17);
-                g.DrawString("R E M", font, new SolidBrush(color), left, 36);
-                g.DrawString("浅睡眠", font, new SolidBrush(color), left, 55);
-                g.DrawString("深睡眠", font, new SolidBrush(color), left, 74);
+                g.DrawString("覚　醒", font, brush, left, 17);
+                g.DrawString("R E M", font, brush, left, 36);
+                g.DrawString("浅睡眠", font, brush, left, 55);
+                g.DrawString("深睡眠", font, brush, left, 74);
 
                 float lefSub = 50;
 
@@ -129,14 +135,15 @@ namespace SleepScan
                 double r7 = sum == 0 ? 0 : 100 - r1 - r3 - r5;
 
                 g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D1 / (double)60), this.D1 % (double)60, r1),
-                    font, new SolidBrush(color), new RectangleF(lefSub, 17, width, height), sf);
+                    font, brush, new RectangleF(lefSub, 17, width, height), sf);
                 g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D3 / (double)60), this.D3 % (double)60, r3),
-                    font, new SolidBrush(color), new RectangleF(lefSub, 36, width, height), sf);
+                    font, brush, new RectangleF(lefSub, 36, width, height), sf);
                 g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D5 / (double)60), this.D5 % (double)60, r5),
-                    font, new SolidBrush(color), new RectangleF(lefSub, 55, width, height), sf);
+                    font, brush, new RectangleF(lefSub, 55, width, height), sf);
                 g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D7 / (double)60), this.D7 % (double)60, r7),
-                    font, new SolidBrush(color), new RectangleF(lefSub, 74, width, height), sf);
+                    font, brush, new RectangleF(lefSub, 74, width, height), sf);
             }
+            sf.Dispose();
         }
 
         public void ClearData()

@@ -504,7 +504,7 @@ namespace SleepScan
                     {
                         FileInfo info = new FileInfo(fileName);
                         string name = info.Name;
-                        if (Path.GetExtension(name).CompareTo(Sleep.SLEEPDATA_EXP) == 0)
+                        if (Path.GetExtension(name).CompareTo(Sleep.SLEEPDATA_EXP) == 0 || Path.GetExtension(name).CompareTo(Sleep.SLEEPDATA_EXPS) == 0)
                         {
                             return true;
                         }
@@ -697,7 +697,7 @@ namespace SleepScan
                 }
                 catch
                 {
-                    // ERROR
+                    return false;
                 }
                 if (!Common.FileDelete(srcFilePath))
                 {
@@ -715,17 +715,23 @@ namespace SleepScan
             tmp = analyzedPath + @"\" + GetUserFolderByIndex(index) + @"\";
             if (!Directory.Exists(tmp))
             {
-                Common.DirCreateDirectory(tmp);
+                if (!Common.DirCreateDirectory(tmp))
+                {
+                    return false;
+                }
             }
             try
             {
                 string tmpfileName = Path.GetFileName(currentPath);
                 Common.ChangeFileAttributes(currentPath);
-                Common.FileCopy(currentPath, tmp + tmpfileName, true);
+                if (!Common.FileCopy(currentPath, tmp + tmpfileName, true))
+                {
+                    return false;
+                }
             }
             catch
             {
-                // ERROR
+                return false;
             }
             Common.FileDelete(currentPath);
             return true;

@@ -142,7 +142,8 @@ namespace SleepScan.Tests
                     app.Click("btn_OK");
                 }
                 app.WaitFor("lstViewUsers");
-                Assert.Equal("new1", Settings.Default.AdminPass);
+                Assert.DoesNotContain("new1", Settings.Default.AdminPass);   // stored as a salted hash
+                Assert.NotNull(new AdminConfig().ComparePassword(Settings.Default.AdminName, "new1"));
 
                 app.Click("btn_Logout");
                 AdminLogin(app, AdminPass);

@@ -82,6 +82,45 @@ namespace SleepScan.Tests
         }
 
         [Fact]
+        public void RawNamesOfBothModelsConvertToStdNames()
+        {
+            string name = "";
+            Assert.True(Common.Format503StdfileName("T1AC1BE4.nstd", ref name));
+            Assert.Equal("T202612052300.nstd", name);
+            Assert.True(Common.Format501StdfileName("s1AC1BE4.std", ref name));
+            Assert.Equal("s202612052300.std", name);
+            Assert.True(Common.Format501StdfileName("S1AC1BE4.nstd", ref name));
+            Assert.Equal("s202612052300.nstd", name);
+            Assert.True(Common.Format503StdfileName("T1AC1BE4.dat", ref name));
+        }
+
+        // The analysed recording is moved to the card's analyzed folder; when that folder can't be
+        // made (キャンセル on the program's retry message), the recording stays where it was.
+        [Fact]
+        public void FailedMoveToAnalyzedFolderKeepsTheRecording()
+        {
+            var card = Ui.TempDir();
+            var sd = new UserConfig(true);
+            sd.ReadCID(card + "\\" + ConfigControl.PATH_INFO, Guid.NewGuid().ToString("N"));
+            var dat = Path.Combine(card, "T1AC1BE4.dat");
+            File.WriteAllText(dat, "0");
+            var analyzed = Path.GetDirectoryName(sd.GetSleepFilePath(0).Replace('\\', '/')) + "/analyzed";
+            Directory.CreateDirectory(Path.GetDirectoryName(analyzed));
+            File.WriteAllText(analyzed, "");   // a file where the folder should be
+            var t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList())
+                    f.Controls.OfType<System.Windows.Forms.Button>().Where(b => b.Text == "Cancel").ToList().ForEach(b => b.PerformClick());
+            };
+            t.Start();
+            Assert.False(sd.MoveAnalyzedDatFile(0, dat));
+            t.Dispose();
+            Assert.True(File.Exists(dat));
+            Directory.Delete(card, true);
+        }
+
+        [Fact]
         public void Des_RoundTrip()
         {
             Assert.NotEqual("pw1", Des.Encrypt("pw1"));

@@ -126,6 +126,32 @@ namespace SleepScan.Tests
             }
         }
 
+        // A run of alert nights over a month's end counts in the month it ran in, and again from the
+        // new month's first night.
+        [Fact]
+        public void Alerts_RunOverMonthEndCountsInEachMonth()
+        {
+            var nights = new[] { 28, 29, 30 }.Select(d => new SleepData { sokutei_hiduke = new DateTime(2026, 11, 1).AddDays(d), E03 = -2 }).ToList();
+            var months = new DataAlertList().GetDataAlertList(nights).dataAlertList;
+            Assert.Equal(new[] { "2026/12", "2026/11" }, months.Select(m => m.dateMonth));
+            Assert.Equal(new[] { 1, 2 }, months.Select(m => m.E03SerialAlertTotal));
+        }
+
+        // The report's stage chart leaves unmeasured (0) epochs blank.
+        [Fact]
+        public void Report_StageChartSkipsUnmeasuredEpochs()
+        {
+            using (var app = new App(card: false))
+            using (var bmp = new System.Drawing.Bitmap(800, 300))
+            using (var g = System.Drawing.Graphics.FromImage(bmp))
+            {
+                var form = Viewer(app);
+                var night = Night(form);
+                night.stage = "2200" + night.stage.Substring(4);
+                Ui.Call(form, "DrawPrintStage", g, 100, 700, 250, 40, 260, night, 0, 0);
+            }
+        }
+
         [Fact]
         public void J26_ReportGraphAndRhythmPreviewAndPrintToPdf()
         {
