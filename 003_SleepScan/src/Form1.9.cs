@@ -553,8 +553,11 @@ namespace SleepScan
                 
                 foreach (PicBox box in boxes)
                 {
-                    if (box != null) ctl_gurafu.pictureBoxBase.Controls.Remove(box);
-                    if (box != null) box.Dispose();
+                    if (box != null)
+                    {
+                        ctl_gurafu.pictureBoxBase.Controls.Remove(box);
+                        box.Dispose();
+                    }
                 }
  
             }
