@@ -438,7 +438,7 @@ namespace SleepScan
 			calendar.Location = new System.Drawing.Point(x, y);
 			calendar.Name = "userControl11";
 			calendar.Size = new System.Drawing.Size(269, 442);
-			calendar.set_DayClick(topDayClick);
+			calendar.DayClick = topDayClick;
 			set_CalendarSleepDate(calendar);
 			if( current_sleep_data != null)
 			{

@@ -150,10 +150,10 @@ namespace MyCalendar
         private ArrayList listDayImageToday = new ArrayList(CALENDAR_DAY_NUM);
         private ArrayList listDayImageActiveSunday = new ArrayList(CALENDAR_DAY_NUM);
         private ArrayList listDayImageInActiveSunday = new ArrayList(CALENDAR_DAY_NUM);
-        private ArrayList listDayImageTodySunday = new ArrayList(CALENDAR_DAY_NUM);
+        private ArrayList listDayImageTodaySunday = new ArrayList(CALENDAR_DAY_NUM);
         private ArrayList listDayImageActiveSaturday = new ArrayList(CALENDAR_DAY_NUM);
         private ArrayList listDayImageInActiveSaturday = new ArrayList(CALENDAR_DAY_NUM);
-        private ArrayList listDayImageTodySaturday = new ArrayList(CALENDAR_DAY_NUM);
+        private ArrayList listDayImageTodaySaturday = new ArrayList(CALENDAR_DAY_NUM);
 
         private ArrayList listMonthNumberImage = new ArrayList(10);
         /// <summary>
@@ -287,9 +287,6 @@ namespace MyCalendar
             listDay.Add(day40);     //40
             listDay.Add(day41);     //41
 
-            // This local manager shadows the field of the same name; either one reads the same
-            // resources of this type.
-            ComponentResourceManager resources = new ComponentResourceManager(typeof(UserControl1));
             // Entry n is the image for day n+1, so a lookup always subtracts one from the day
             // number.
             listDayImageActive.Add((System.Drawing.Image)(resources.GetObject("1")));		//0
@@ -452,37 +449,37 @@ namespace MyCalendar
             listDayImageInActiveSunday.Add((System.Drawing.Image)(resources.GetObject("light-sun29")));
             listDayImageInActiveSunday.Add((System.Drawing.Image)(resources.GetObject("light-sun30")));
             listDayImageInActiveSunday.Add((System.Drawing.Image)(resources.GetObject("light-sun31")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today1")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today2")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today3")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today4")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today5")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today6")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today7")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today8")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today9")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today10")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today11")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today12")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today13")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today14")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today15")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today16")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today17")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today18")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today19")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today20")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today21")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today22")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today23")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today24")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today25")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today26")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today27")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today28")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today29")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today30")));
-            listDayImageTodySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today31")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today1")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today2")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today3")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today4")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today5")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today6")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today7")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today8")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today9")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today10")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today11")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today12")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today13")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today14")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today15")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today16")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today17")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today18")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today19")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today20")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today21")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today22")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today23")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today24")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today25")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today26")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today27")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today28")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today29")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today30")));
+            listDayImageTodaySunday.Add((System.Drawing.Image)(resources.GetObject("sun-today31")));
             listDayImageActiveSaturday.Add((System.Drawing.Image)(resources.GetObject("sat1")));
             listDayImageActiveSaturday.Add((System.Drawing.Image)(resources.GetObject("sat2")));
             listDayImageActiveSaturday.Add((System.Drawing.Image)(resources.GetObject("sat3")));
@@ -545,37 +542,37 @@ namespace MyCalendar
             listDayImageInActiveSaturday.Add((System.Drawing.Image)(resources.GetObject("light-sat29")));
             listDayImageInActiveSaturday.Add((System.Drawing.Image)(resources.GetObject("light-sat30")));
             listDayImageInActiveSaturday.Add((System.Drawing.Image)(resources.GetObject("light-sat31")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today1")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today2")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today3")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today4")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today5")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today6")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today7")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today8")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today9")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today10")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today11")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today12")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today13")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today14")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today15")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today16")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today17")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today18")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today19")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today20")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today21")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today22")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today23")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today24")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today25")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today26")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today27")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today28")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today29")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today30")));
-            listDayImageTodySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today31")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today1")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today2")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today3")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today4")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today5")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today6")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today7")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today8")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today9")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today10")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today11")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today12")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today13")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today14")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today15")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today16")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today17")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today18")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today19")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today20")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today21")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today22")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today23")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today24")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today25")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today26")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today27")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today28")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today29")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today30")));
+            listDayImageTodaySaturday.Add((System.Drawing.Image)(resources.GetObject("sat-today31")));
 
             // Copied into new Bitmaps once here and then drawn again on every repaint by
             // SetDayFrame.
@@ -594,9 +591,9 @@ namespace MyCalendar
 		/// Registers the host's click callback; it replaces any earlier one rather than adding to
 		/// it.
 		/// </summary>
-		public void set_DayClick(DlgtDayClick _dlgtDayClick)
+		public DlgtDayClick DayClick
 		{
-			dlgtDayClick = _dlgtDayClick;
+			set { dlgtDayClick = value; }
 		}
 
 
@@ -630,7 +627,7 @@ namespace MyCalendar
             else if (day >= nStartWeek + nNowMonthDays)
             {
                 dateSetMonth = dateSetMonth.AddMonths(1);
-                dateSetDay = (day) - (nNowMonthDays + nStartWeek) + 1;
+                dateSetDay = day - (nNowMonthDays + nStartWeek) + 1;
             }
             else
             {
@@ -641,8 +638,7 @@ namespace MyCalendar
             // of January gives a December date of the previous year.
             if (dlgtDayClick != null)
             {
-                DateTime dateNowSetMonth = new DateTime(dateSetMonth.Year, dateSetMonth.Month, dateSetDay);
-                dlgtDayClick(dateNowSetMonth);
+                dlgtDayClick(new DateTime(dateSetMonth.Year, dateSetMonth.Month, dateSetDay));
             }
         }
 
@@ -698,8 +694,7 @@ namespace MyCalendar
             // is the image index and nStartWeek + i is the cell.
             for (int i = 0; i < nNowMonthDays; ++i)
             {
-                int dayIndex = nStartWeek + i;
-                System.Windows.Forms.PictureBox nowpicture = listDay[dayIndex] as System.Windows.Forms.PictureBox;
+                System.Windows.Forms.PictureBox nowpicture = listDay[nStartWeek + i] as System.Windows.Forms.PictureBox;
                 bool flag_sleepdata = this.check_SleepData(date);
                 bool flag_dispdata = this.check_DispData(date);
                 bool flag_today = false;
@@ -725,7 +720,7 @@ namespace MyCalendar
                     {
                         // Each cell gets a clone so that SetDayFrame draws its overlay on the copy
                         // and never on the cached image reused for other months.
-                        nowpicture.Image = (Image)(listDayImageTodySaturday[date.Day - 1] as Image).Clone();
+                        nowpicture.Image = (Image)(listDayImageTodaySaturday[date.Day - 1] as Image).Clone();
                     }
                     else
                     {
@@ -736,7 +731,7 @@ namespace MyCalendar
                 {
                     if (flag_today)
                     {
-                        nowpicture.Image = (Image)(listDayImageTodySunday[date.Day - 1] as Image).Clone();
+                        nowpicture.Image = (Image)(listDayImageTodaySunday[date.Day - 1] as Image).Clone();
                     }
                     else
                     {
@@ -857,8 +852,7 @@ namespace MyCalendar
             DateTime date = new DateTime(dtNowMonth.Year, dtNowMonth.Month, 1);
             // DayOfWeek counts Sunday as 0 up to Saturday as 6, which is the column of the 1st in
             // a grid whose first column is Sunday.
-            System.DayOfWeek weekDay = date.DayOfWeek;
-            nStartWeek = (int)weekDay;
+            nStartWeek = (int)date.DayOfWeek;
         }
 
         /// <summary>
@@ -965,7 +959,7 @@ namespace MyCalendar
         }
 
 
-        #region 、mE会cL咒憿ｴP・ｱ・ｶ
+        #region Paging button effects
 
         /// <summary>
         /// Hover effect for the paging labels: swaps in the image stored under the label's Name
@@ -1671,7 +1665,7 @@ namespace MyCalendar
         /// is attached. Because it reads this.resources, it only works after the constructor has
         /// assigned that field.
         /// </summary>
-        private void SetLabel(Label label, string name, string resorce_name, string text, Font font, Color color, int x, int y, int width, int height, ContentAlignment alignment, EventHandler Click, EventHandler MouseEnter, EventHandler MouseLeave, EventHandler MouseDown, EventHandler MouseUp)
+        private void SetLabel(Label label, string name, string resource_name, string text, Font font, Color color, int x, int y, int width, int height, ContentAlignment alignment, EventHandler Click, EventHandler MouseEnter, EventHandler MouseLeave, EventHandler MouseDown, EventHandler MouseUp)
         {
             label.Font = font;
             label.ForeColor = color;
@@ -1680,7 +1674,7 @@ namespace MyCalendar
             label.Text = text;
             label.TextAlign = alignment;
             label.BackColor = Color.Transparent;
-            label.Image = ((System.Drawing.Image)(resources.GetObject(resorce_name)));
+            label.Image = ((System.Drawing.Image)(resources.GetObject(resource_name)));
 
             // A positive width and height fix the size; zero or a negative value in either
             // switches to AutoSize and ignores both.
@@ -1723,9 +1717,9 @@ namespace MyCalendar
         /// <summary>
         /// Overload for the paging buttons, with text centred in the label.
         /// </summary>
-        private void SetLabel(Label label, string name, string resorce_name, string text, Font font, Color color, int x, int y, int width, int height, EventHandler Click, EventHandler MouseEnter, EventHandler MouseLeave, EventHandler MouseDown, EventHandler MouseUp)
+        private void SetLabel(Label label, string name, string resource_name, string text, Font font, Color color, int x, int y, int width, int height, EventHandler Click, EventHandler MouseEnter, EventHandler MouseLeave, EventHandler MouseDown, EventHandler MouseUp)
         {
-            this.SetLabel(label, name, resorce_name, text, font, color, x, y, width, height, ContentAlignment.MiddleCenter, Click, MouseEnter, MouseLeave, MouseDown, MouseUp); 
+            this.SetLabel(label, name, resource_name, text, font, color, x, y, width, height, ContentAlignment.MiddleCenter, Click, MouseEnter, MouseLeave, MouseDown, MouseUp); 
         }
         /// <summary>
         /// Overload for the plain caption labels: small font, grey text, empty name and resource

@@ -19,7 +19,7 @@ namespace SleepScan.Tests
         {
             var cal = new MyCalendar.UserControl1("result");
             DateTime got = default;
-            cal.set_DayClick(d => got = d);
+            cal.DayClick = d => got = d;
             Func<string, DateTime> clickCell = n => { Click(cal.Controls[n]); return got; };
 
             cal.SetMonth(2015, 9); // September 2015 starts on a Tuesday (cell 2)
