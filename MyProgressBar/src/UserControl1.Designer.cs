@@ -63,14 +63,14 @@ namespace MyProgressBar
             this.pictureBox1.TabIndex = 0;
             this.pictureBox1.TabStop = false;
             this.pictureBox1.Image = (System.Drawing.Image)resources.GetObject("progressbar_base");
-            int ac = 0;
+            int index = 0;
             foreach( System.Windows.Forms.PictureBox pb in pictureBoxParts ) {
-                pb.Location = new System.Drawing.Point( 14 + 47 * ac, 9 );
+                pb.Location = new System.Drawing.Point( 14 + 47 * index, 9 );
                 pb.Size = new System.Drawing.Size( 44, 54 );
                 pb.TabIndex = 0;
                 pb.TabStop = false;
                 pb.BackColor = System.Drawing.Color.White;
-                ac++;
+                index++;
             }
             // 
             // UserControl1
@@ -106,16 +106,15 @@ namespace MyProgressBar
 
         private void SetParts() {
             float partsUnitCount = 5;
-            float counterF = counter;
-            int unitSet = (int)(counterF / partsUnitCount);
-            int ac = 0;
+            int unitSet = (int)(counter / partsUnitCount);
+            int index = 0;
             foreach( System.Windows.Forms.PictureBox pb in pictureBoxParts ) {
-                if( unitSet > ac ) {
+                if( unitSet > index ) {
                     pb.Image = (System.Drawing.Image)(resources.GetObject( "progressbar_parts" ));
                 } else {
                     pb.Image = null;
                 }
-                ac++;
+                index++;
             }
         }
 
