@@ -4,7 +4,7 @@
 # SleepScan.exe.config in the output folder IN PLACE (the <value> of that setting) before starting.
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
-out=$here/../003_SleepScan/bin/Debug/net48
+out=$here/../SleepScan/bin/Debug/net48
 exe=$out/SleepScan.exe
 config=$exe.config
 [ -f "$exe" ] && [ -f "$config" ] || { echo "not built: $exe(.config)" >&2; exit 1; }
