@@ -110,7 +110,7 @@ namespace SleepScan
         List<string> files_suimin = new List<string>();
 
         DataSyuukei data_syuukei = new DataSyuukei();
-        DataAlertList data_alterlist = new DataAlertList();
+        DataAlertList data_alertlist = new DataAlertList();
 
         public Dictionary<string,DateTime> datelist = new Dictionary<string,DateTime>();
 

@@ -1017,7 +1017,7 @@ namespace SleepScan
             if (0 < sleep.sleep_data.Count)
             {
                 data_syuukei.data_Syuukei(sleep.sleep_data);//エクセル出力用データ集計
-                data_alterlist.GetDataAlertList(sleep.sleep_data);
+                data_alertlist.GetDataAlertList(sleep.sleep_data);
             }
 
             if (current_sleep_data == null)
@@ -1088,7 +1088,7 @@ namespace SleepScan
         /// <summary>
         /// データメニューより　詳細グラフ（拡大）
         /// </summary>
-        private void Zoom_Click(object sender, EventArgs e)
+        private void ZoomIn_Click(object sender, EventArgs e)
         {
             if (current_sleep_data == null)
             {
@@ -1105,9 +1105,9 @@ namespace SleepScan
         }
 
         /// <summary>
-        /// データメニューより　詳細グラフ（拡大）
+        /// データメニューより　詳細グラフ（縮小）
         /// </summary>
-        private void ZoomIn_Click(object sender, EventArgs e)
+        private void ZoomOut_Click(object sender, EventArgs e)
         {
             if (current_sleep_data == null)
             {

@@ -22,11 +22,11 @@ namespace SleepScan
                     {
                         return 6;
                     }
-                    if (6 <= hour && hour < PASSWORD_MAXLENGTH)
+                    if (6 <= hour && hour < 12)
                     {
-                        return PASSWORD_MAXLENGTH;
+                        return 12;
                     }
-                    if (PASSWORD_MAXLENGTH <= hour && hour < 24)
+                    if (12 <= hour && hour < 24)
                     {
                         return 24;
                     }
@@ -45,13 +45,13 @@ namespace SleepScan
                     {
                         return 4;
                     }
-                    if (6 < hour && hour <= PASSWORD_MAXLENGTH)
+                    if (6 < hour && hour <= 12)
                     {
                         return 6;
                     }
-                    if (PASSWORD_MAXLENGTH < hour && hour <= 24)
+                    if (12 < hour && hour <= 24)
                     {
-                        return PASSWORD_MAXLENGTH;
+                        return 12;
                     }
                     if (24 < hour && hour <= 25)
                     {
@@ -849,11 +849,11 @@ namespace SleepScan
             double ysecondFirst = 1618, xsecondFirst = 895;
             double secondyStep = 58, secondxStep = 2 * secondyStep;
             double ypie = 580, xpie = 909, xpieFirst = 295, xpieStep = 90;
-            int titlePosY = 0;
+            int captionOffsetX = 0;
             if (boxes.Length == 7)
             {
                 xpieStep *= 2;
-                titlePosY = TITLE_POSY_60;
+                captionOffsetX = 60;
             }
             double ypiefactor = ypie / 100;
             double xpiefactor = ypie / 1440;
@@ -913,7 +913,7 @@ namespace SleepScan
                     pithePoint[i].X = (int)(xpieFirst) + i * (int)(xpieStep) + (int)(xpieStep / 2);
                     pithePoint[i].Y = (int)(xpie) - Convert.ToInt32(boxes[i].Point * ypiefactor);
                     Brush bbrush = boxes[i].DateTimeCaptionBrush;
-                    bitmapg.DrawString(boxes[i].DateTimeCaption, fontMUG10, bbrush, (float)(308 + (i * xpieStep) + titlePosY), 918);
+                    bitmapg.DrawString(boxes[i].DateTimeCaption, fontMUG10, bbrush, (float)(308 + (i * xpieStep) + captionOffsetX), 918);
                     double wakingPercentage = PrintPercentage(boxes[i], boxes[i].D1);
                     double deepPercentage = PrintPercentage(boxes[i], boxes[i].D3);
                     double REMPercentage = PrintPercentage(boxes[i], boxes[i].D5);
@@ -922,10 +922,10 @@ namespace SleepScan
                         lightPercentege = 0;
                     else
                         lightPercentege = 100 - wakingPercentage - deepPercentage - REMPercentage;
-                    bitmapg.DrawString(wakingPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (titlePosY == 0 ? 0 : titlePosY - TITLE_POSY_17)), 980);
-                    bitmapg.DrawString(deepPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (titlePosY == 0 ? 0 : titlePosY - TITLE_POSY_17)), 1017);
-                    bitmapg.DrawString(REMPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (titlePosY == 0 ? 0 : titlePosY - TITLE_POSY_17)), 1054);
-                    bitmapg.DrawString(lightPercentege.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (titlePosY == 0 ? 0 : titlePosY - TITLE_POSY_17)), 1091);
+                    bitmapg.DrawString(wakingPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (captionOffsetX == 0 ? 0 : captionOffsetX - 17)), 980);
+                    bitmapg.DrawString(deepPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (captionOffsetX == 0 ? 0 : captionOffsetX - 17)), 1017);
+                    bitmapg.DrawString(REMPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (captionOffsetX == 0 ? 0 : captionOffsetX - 17)), 1054);
+                    bitmapg.DrawString(lightPercentege.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (captionOffsetX == 0 ? 0 : captionOffsetX - 17)), 1091);
                     PrintRectangle(bitmapg, boxes[i], i, (float)(xpiefactor), boxes.Length == 7 ? 180 : 90, boxes.Length == 7 ? 100 : 40);
                     bitmapg.FillEllipse(b, pithePoint[i].X - 3.5f, pithePoint[i].Y - 3.5f, 7, 7);
 

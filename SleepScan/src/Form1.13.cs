@@ -272,7 +272,7 @@ namespace SleepScan
             var visibleX = (double)(maxX - minX);
             var stageX = this.GetStageXMove(visibleX, hours);
             var startMin = this.GetStageXMove(data.A01.Minute, 60);
-            var endMin = this.GetStageXMove(TITLE_POSY_60 - data.A02.Minute, 60);
+            var endMin = this.GetStageXMove(60 - data.A02.Minute, 60);
             visibleX = visibleX - (stageX * startMin) - (stageX * endMin);
             var stageLength = this.GetStageXMove(visibleX, stage.Length);
             var posX = startMin * stageX;
@@ -400,7 +400,7 @@ namespace SleepScan
                         horizontal = ((i * 2)).ToString();
                         g.DrawString(horizontal, this.fontMUG12B,
                             text_title_brush,
-                            new RectangleF(1098 + (i * TITLE_POSY_42), 275, 50, 22), text_rltext_center);
+                            new RectangleF(1098 + (i * 42), 275, 50, 22), text_rltext_center);
                     }
 
                     g.DrawString("睡眠点数", this.font12B, text_title_brush, 1532, 1098);
@@ -421,7 +421,7 @@ namespace SleepScan
 
                 float PAwx = 1121, PARx = 988, PAlx = 1634;
                 float PArx = 998, PAry = 20;
-                int PAw_width = TITLE_POSY_42, PArh_height = 120, PAbh_height = 20;
+                int PAw_width = 42, PArh_height = 120, PAbh_height = 20;
                 double PArh = (double)PAw_width / (double)PArh_height, PAbh = (double)PAw_width / (double)PAbh_height;
 
                 Brush brush1 = new SolidBrush(this.red231Color);         /* 睡眠区間（赤）ブラシ */

@@ -79,7 +79,7 @@ namespace SleepScan {
             case "mame_12":
                 DrawMameText(11); break;
             case "mame_13":
-                DrawMameText(PASSWORD_MAXLENGTH); break;
+                DrawMameText(12); break;
             case "mame_14":
                 DrawMameText(13); break;
             case "mame_15":
@@ -89,7 +89,7 @@ namespace SleepScan {
             case "mame_17":
                 DrawMameText(16); break;
             case "mame_18":
-                DrawMameText(TITLE_POSY_17); break;
+                DrawMameText(17); break;
             case "mame_19":
                 DrawMameText(18); break;
             case "mame_20":
@@ -99,7 +99,7 @@ namespace SleepScan {
             case "mame_22":
                 DrawMameText(21); break;
             case "mame_23":
-                DrawMameText(MAME_TEXT_LINE_HEIGHT); break;
+                DrawMameText(22); break;
             case "mame_24":
                 DrawMameText(23); break;
             case "mame_25":
@@ -225,7 +225,7 @@ namespace SleepScan {
             // 中項目のラベルを初期化
             ctl_mame.labelSyouKoumokuTitle.Text = "01.測定結果について";
             // 眠り目の内容を表示
-            DrawMameText(MAME_TEXT_LINE_HEIGHT);
+            DrawMameText(22);
             ctl_mame.pictureBoxBase.Refresh();
         }
         #endregion

@@ -143,7 +143,7 @@ namespace SleepScan
                     TimeSpan tms_day = (d.A01.Date - startschudule.Date);
                     int day_ago = (int)tms_day.TotalDays - 1;
                     //開始時刻（表示開始時刻からの分）
-                    double start_min = (d.A01.Hour * TITLE_POSY_60 + d.A01.Minute) - NISSI_START_TIME;
+                    double start_min = (d.A01.Hour * 60 + d.A01.Minute) - NISSI_START_TIME;
                     //左上の座標
                     r.X = NISSI_LEFT + (int)(start_min * pos * 2);					//左上X
                     r.Y = NISSI_TOP + NISSI_TATE_KANKAKU * day_ago;	//左上Y

@@ -137,10 +137,10 @@ namespace SleepScan
             ctl_loginInfo.cboYear.KeyPress += new System.Windows.Forms.KeyPressEventHandler(combo_KeyPress);
 
             int yearItem;
-            int num;
+            int count;
 
             yearItem = DateTime.Now.Year;
-            for (num = 0; num < 120; num++)
+            for (count = 0; count < 120; count++)
             {
                 ctl_loginInfo.cboYear.Items.Add(yearItem.ToString());
                 yearItem--;

@@ -14,7 +14,7 @@ namespace SleepScan
     {
         #region Private メソッド - 画面切り替え - 共通
 
-        private void InitInitializePopupMenu()
+        private void InitializePopupMenu()
         {
             ctl_PopupMenu.popupMenu = new Label[6];
             for (int x = 0; x < 6; x++)
@@ -207,7 +207,7 @@ namespace SleepScan
                     if (!string.IsNullOrEmpty(userId))
                     {
                         var sleep = new Sleep();
-                        ConfigControl._configPC = userConfig; ;
+                        ConfigControl._configPC = userConfig;
                         sleep.Load(index);
 
                         var tenSuu = string.Empty;
@@ -252,7 +252,7 @@ namespace SleepScan
             }
 
             // 17 行を超える場合
-            if (ctl_UserList.dgvViewUsers.Rows.Count > TITLE_POSY_17)
+            if (ctl_UserList.dgvViewUsers.Rows.Count > 17)
             {
                 ctl_UserList.dgvViewUsers.Columns[0].Width = 275;
             }
@@ -348,8 +348,6 @@ namespace SleepScan
         {
             // 画面をクリアして大枠を準備する
             InitScene();
-
-            ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Form1));
 
             ctl_menu.pictureBoxMenu = new PictureBox();
             ctl_menu.lblTop = new Label();
@@ -452,7 +450,7 @@ namespace SleepScan
                 ctl_menu.labelName.Text = currentUser.name;
             }
 
-            ctl_menu.labelName.Location = new System.Drawing.Point(646, PASSWORD_MAXLENGTH);
+            ctl_menu.labelName.Location = new System.Drawing.Point(646, 12);
             ctl_menu.labelName.AutoSize = true;
             ctl_menu.labelName.Font = fontMUG9B;
             ctl_menu.labelName.BackColor = Color.White;
@@ -467,7 +465,7 @@ namespace SleepScan
 
         #endregion
 
-        #region Public メソッド　- 画面切り替え - 遷移先 - 睡眠点数
+        #region Public メソッド　- 画面切り替え - 遷移先 - 睡眠ステージ
         private void InitializeSutenji()
         {
             InitializeSutenji(0);

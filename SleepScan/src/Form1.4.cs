@@ -124,7 +124,7 @@ namespace SleepScan
                 "  前日",
                 font10B,
                 grey89Color,
-                32, TITLE_POSY_60, 49, 25,
+                32, 60, 49, 25,
                 new System.EventHandler(kekka_mae_Click),
                 new System.EventHandler(label_MouseEnter),
                 new System.EventHandler(label_MouseLeave),
@@ -137,7 +137,7 @@ namespace SleepScan
                 "次日  ",
                 font10B,
                 grey89Color,
-                307, TITLE_POSY_60, 49, 25,
+                307, 60, 49, 25,
                 new System.EventHandler(kekka_tughi_Click),
                 new System.EventHandler(label_MouseEnter),
                 new System.EventHandler(label_MouseLeave),
@@ -382,7 +382,7 @@ namespace SleepScan
                 font,                                               // 使用するフォント
                 grey89Color,                                           // ラベルの文字色
                 931, tempposy, 29, 29,                              // ロケーション
-                new System.EventHandler(Zoom_Click),                // クリックイベント
+                new System.EventHandler(ZoomIn_Click),                // クリックイベント
                 new System.EventHandler(label_MouseEnter),          // マウスドラッグイベント
                 new System.EventHandler(label_MouseLeave),          // マウスドラッグイベント
                 new System.EventHandler(label_MouseDown),           // マウスドラッグイベント
@@ -395,7 +395,7 @@ namespace SleepScan
                 font,                                               // 使用するフォント
                 grey89Color,                                           // ラベルの文字色
                 773, tempposy, 29, 29,                              // ロケーション
-                new System.EventHandler(ZoomIn_Click),                // クリックイベント
+                new System.EventHandler(ZoomOut_Click),                // クリックイベント
                 new System.EventHandler(label_MouseEnter),          // マウスドラッグイベント
                 new System.EventHandler(label_MouseLeave),          // マウスドラッグイベント
                 new System.EventHandler(label_MouseDown),           // マウスドラッグイベント
@@ -431,13 +431,13 @@ namespace SleepScan
                     tempposx, tempposy);                        //ロケーション
 
                 System.TimeSpan spnTime = current_sleep_data.A02.Subtract(current_sleep_data.A01);
-                if ((current_sleep_data.A02.Minute == int.Parse("0") && current_sleep_data.A01.Minute == int.Parse("0") && current_sleep_data.A02.Second == int.Parse("0")))
+                if ((current_sleep_data.A02.Minute == 0 && current_sleep_data.A01.Minute == 0 && current_sleep_data.A02.Second == 0))
                 {
                     hour = spnTime.Hours;
                 }
-                else if (current_sleep_data.A02.Minute >= int.Parse(current_sleep_data.A01.Minute.ToString()))
+                else if (current_sleep_data.A02.Minute >= current_sleep_data.A01.Minute)
                     hour = (spnTime.Hours) + 1;
-                else if (current_sleep_data.A02.Minute == int.Parse("0") && current_sleep_data.A02.Second == int.Parse("0"))
+                else if (current_sleep_data.A02.Minute == 0 && current_sleep_data.A02.Second == 0)
                     hour = (spnTime.Hours) + 1;
                 else
                     hour = (spnTime.Hours) + 2;
@@ -461,15 +461,13 @@ namespace SleepScan
                 String temp2;
                 DateTime end;
 
-                if (current_sleep_data.A02.Minute == double.Parse("0") && current_sleep_data.A02.Second == double.Parse("0"))
+                if (current_sleep_data.A02.Minute == 0 && current_sleep_data.A02.Second == 0)
                 {
-                    end = current_sleep_data.A02.AddHours((double)(
-                        (0)));
+                    end = current_sleep_data.A02.AddHours(0);
                 }
                 else
                 {
-                    end = current_sleep_data.A02.AddHours((double)(
-                        (1)));
+                    end = current_sleep_data.A02.AddHours(1);
                 }
                 temp2 = String.Format("{0:00}:{1:00}", end.Hour, "00");
                 SetLabel(ctl_kekka.labelGurafuSyuuryou,                 //データを割り当てるためのインスタンス
@@ -533,7 +531,7 @@ namespace SleepScan
             ctl_kekka.pictureBoxBase.Controls.Add(ctl_kekka.btnZoomReset);
             ctl_kekka.pictureBoxBase.Controls.Add(ctl_kekka.bar);
 
-            // STEP3 レイアウト計算再開
+            // レイアウト計算再開
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -403,19 +403,19 @@ namespace SleepScan
             this.ctl_data.dgvAlert.Columns[0].Width = 120;
             this.ctl_data.dgvAlert.Columns[1].Width = 342;
             this.ctl_data.dgvAlert.Columns[1].DefaultCellStyle.Font = font12;
-            if (this.data_alterlist.dataAlertList.Count > 1)
+            if (this.data_alertlist.dataAlertList.Count > 1)
             {
                 this.ctl_data.dgvAlert.Columns[1].Width = 325;
             }
 
             // レベル表示
-            if (this.data_alterlist.dataAlertList.Count > 0)
+            if (this.data_alertlist.dataAlertList.Count > 0)
             {
-                this.ctl_data.lblAlertLevel_result.Text = this.data_alterlist.dataAlertList[0].level.ToString();
+                this.ctl_data.lblAlertLevel_result.Text = this.data_alertlist.dataAlertList[0].level.ToString();
             }
 
             string[] tmpStr = new string[2];
-            foreach (DataAlert dt1 in this.data_alterlist.dataAlertList)
+            foreach (DataAlert dt1 in this.data_alertlist.dataAlertList)
             {
                 // 日付
                 tmpStr[0] = dt1.dateMonth;

@@ -53,33 +53,33 @@ namespace SleepScan
             ctl_Common.lblTabTitle.Text = "推移グラフ";
 
             // ラベルタイトル
-            this.SetLabel(ctl_gurafu.lblTitle, "lblTitle", "1日単位", font13B, grey89Color, 320, MAME_TEXT_X);
+            this.SetLabel(ctl_gurafu.lblTitle, "lblTitle", "1日単位", font13B, grey89Color, 320, 55);
 
             // メモリ名
             this.SetLabel(ctl_gurafu.lblTime, "lblTime", "時間", font10B, grey89Color, 6, 57);
             this.SetLabel(ctl_gurafu.lblPoint, "lblPoint", "点数", font10B, grey89Color, 680, 57);
 
             // 下の文字
-            this.SetLabel(ctl_gurafu.lblSleepTime, "lblSleepTime", "睡眠時間", font10B, grey89Color, MAME_TEXT_X, 300);
+            this.SetLabel(ctl_gurafu.lblSleepTime, "lblSleepTime", "睡眠時間", font10B, grey89Color, 55, 300);
             this.SetLabel(ctl_gurafu.lblSleepPoint, "lblSleepPoint", "睡眠点数", font10B, grey89Color, 600, 150);
 
             // ベースBackground
             this.SetPictureBox(ctl_gurafu.pictureBoxBase, "gurafu_base", "gurafu_base", 0, 38, 1024, 562, false, null, null, null);
 
             //時間単位
-            int ln_x_733 = 733;
-            int ln_y_511 =511;
-            int ln_width_TITLE_POSY_60 = TITLE_POSY_60;
-            int ln_height_23 = 23;          
-            int ln_padding_X_7 = ln_width_TITLE_POSY_60 + 7;
-            this.SetLabel2(ctl_gurafu.picBoxItiniti, "gurafu_btn_time_active", "gurafu_btn_time_active", "1日単位", font9B, whiteColor, ln_x_733, ln_y_511, ln_width_TITLE_POSY_60, ln_height_23, new EventHandler(this.gurafu_itinitiClick), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
-            this.SetLabel2(ctl_gurafu.picBoxSyuu, "gurafu_btn_syuu", "gurafu_btn_time", "週平均", font9B, whiteColor, ln_x_733 + ln_padding_X_7, ln_y_511, ln_width_TITLE_POSY_60, ln_height_23, new EventHandler(this.gurafu_syuuClick), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
-            this.SetLabel2(ctl_gurafu.picBoxTuki, "gurafu_btn_tuki", "gurafu_btn_time", "月平均", font9B, whiteColor, ln_x_733 + (ln_padding_X_7 * 2),ln_y_511, ln_width_TITLE_POSY_60, ln_height_23, new EventHandler(this.gurafu_tukiClick),new EventHandler( this.label_MouseEnter),new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown),new EventHandler( this.label_MouseUp));
-            this.SetLabel2(ctl_gurafu.picBoxYoubi, "gurafu_btn_youbi", "gurafu_btn_time", "曜日平均", font9B, whiteColor, ln_x_733 + (ln_padding_X_7 * 3),ln_y_511, ln_width_TITLE_POSY_60, ln_height_23, new EventHandler(this.gurafu_youbiClick),new EventHandler( this.label_MouseEnter),new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
+            int buttonX = 733;
+            int buttonY = 511;
+            int buttonWidth = 60;
+            int buttonHeight = 23;
+            int buttonStepX = buttonWidth + 7;
+            this.SetLabel2(ctl_gurafu.picBoxItiniti, "gurafu_btn_time_active", "gurafu_btn_time_active", "1日単位", font9B, whiteColor, buttonX, buttonY, buttonWidth, buttonHeight, new EventHandler(this.gurafu_itinitiClick), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
+            this.SetLabel2(ctl_gurafu.picBoxSyuu, "gurafu_btn_syuu", "gurafu_btn_time", "週平均", font9B, whiteColor, buttonX + buttonStepX, buttonY, buttonWidth, buttonHeight, new EventHandler(this.gurafu_syuuClick), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
+            this.SetLabel2(ctl_gurafu.picBoxTuki, "gurafu_btn_tuki", "gurafu_btn_time", "月平均", font9B, whiteColor, buttonX + (buttonStepX * 2),buttonY, buttonWidth, buttonHeight, new EventHandler(this.gurafu_tukiClick),new EventHandler( this.label_MouseEnter),new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown),new EventHandler( this.label_MouseUp));
+            this.SetLabel2(ctl_gurafu.picBoxYoubi, "gurafu_btn_youbi", "gurafu_btn_time", "曜日平均", font9B, whiteColor, buttonX + (buttonStepX * 3),buttonY, buttonWidth, buttonHeight, new EventHandler(this.gurafu_youbiClick),new EventHandler( this.label_MouseEnter),new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
 
             // 表示切りかえのボタン
-            this.SetLabel2(ctl_gurafu.picBoxMae, "gurafu_btn_mae", "gurafu_btn_mae", 15,ln_y_511, MAME_TEXT_LINE_HEIGHT, MAME_TEXT_LINE_HEIGHT, new EventHandler(this.gurafumae_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
-            this.SetLabel2(ctl_gurafu.picBoxTugi, "gurafu_btn_tugi", "gurafu_btn_tugi", 682, ln_y_511, MAME_TEXT_LINE_HEIGHT, MAME_TEXT_LINE_HEIGHT,new EventHandler( this.gurafutugi_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
+            this.SetLabel2(ctl_gurafu.picBoxMae, "gurafu_btn_mae", "gurafu_btn_mae", 15,buttonY, 22, 22, new EventHandler(this.gurafumae_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
+            this.SetLabel2(ctl_gurafu.picBoxTugi, "gurafu_btn_tugi", "gurafu_btn_tugi", 682, buttonY, 22, 22,new EventHandler( this.gurafutugi_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
 
             //Calendar
             DateTime date = DateTime.Now;
@@ -332,19 +332,14 @@ namespace SleepScan
                 ctl_Tensuu.labelHiduke.Text = String.Format("{0}", time.ToString("yyyy年MM月dd日(ddd)"));
 
             // 日付変更
-            this.SetLabel2(ctl_Tensuu.picBoxMae, "btn_day", "btn_day", "  前日", font10B, grey89Color, 32, TITLE_POSY_60, 49, 25, new EventHandler(this.Tensui_mae_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
-            this.SetLabel2(ctl_Tensuu.picBoxTugi, "btn_backday", "btn_backday", "次日  ", font10B, grey89Color, 307, TITLE_POSY_60, 49, 25, new EventHandler(this.Tensui_tughi_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
+            this.SetLabel2(ctl_Tensuu.picBoxMae, "btn_day", "btn_day", "  前日", font10B, grey89Color, 32, 60, 49, 25, new EventHandler(this.Tensui_mae_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
+            this.SetLabel2(ctl_Tensuu.picBoxTugi, "btn_backday", "btn_backday", "次日  ", font10B, grey89Color, 307, 60, 49, 25, new EventHandler(this.Tensui_tughi_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
 
             // 睡眠得点
 
-            Font fnt_16B = font12B;           
             Color colorGrey89 = grey89Color;
-            int ln_x_28 = 28;
-            int ln_y_465 = 465;
-            int ln_width_332 = 332;
-            int ln_height_56 = 56;
 
-            this.SetLabel2(ctl_Tensuu.lblPoint_data, "lblPoint_data", current_sleep_data.B01.ToString(), font40B, green177Color, 95, 155, 150, TITLE_POSY_60, ContentAlignment.MiddleRight);
+            this.SetLabel2(ctl_Tensuu.lblPoint_data, "lblPoint_data", current_sleep_data.B01.ToString(), font40B, green177Color, 95, 155, 150, 60, ContentAlignment.MiddleRight);
             this.SetLabel(ctl_Tensuu.lblPoint, "lblPoint", "点", font26B, colorGrey89, 235, 172);
 
             // 睡眠タイプ
@@ -364,32 +359,32 @@ namespace SleepScan
             ctl_Tensuu.lblSleepType_data.Size = new Size(285, 100);
 
             // 快眠アドバイス
-            this.SetLabel2(ctl_Tensuu.btnSleepAdvice, "tensuu_btn_advice", "tensuu_btn_advice", "快眠アドバイス", font18B, whiteColor,ln_x_28,ln_y_465,ln_width_332,ln_height_56,new EventHandler(this.tensuu_btnSleepAdviceClick), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
+            this.SetLabel2(ctl_Tensuu.btnSleepAdvice, "tensuu_btn_advice", "tensuu_btn_advice", "快眠アドバイス", font18B, whiteColor, 28, 465, 332, 56, new EventHandler(this.tensuu_btnSleepAdviceClick), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
 
             // 分析グラフ
             this.SetLabel(ctl_Tensuu.lblDiagram, "lblDiagram", "分析ダイヤグラム", font16B, green177Color, 450, 120);
             
             // 睡眠時間
 
-            this.SetLabel(ctl_Tensuu.lblDiagramTime, "lblDiagramTime", "睡眠時間", fnt_16B, colorGrey89, 515, 158);
+            this.SetLabel(ctl_Tensuu.lblDiagramTime, "lblDiagramTime", "睡眠時間", font12B, colorGrey89, 515, 158);
             this.SetLabel2(ctl_Tensuu.lblDiagramTime_data, "lblDiagramTime_data", Common.Format(current_sleep_data.E05), font10B, colorGrey89, 520, 180,66,15,ContentAlignment.MiddleCenter);
             // 睡眠リズム
 
-            this.SetLabel(ctl_Tensuu.lblDiagramRhythm, "lblDiagramRhythm", "睡　眠リズム", fnt_16B, colorGrey89, 382, 292);
+            this.SetLabel(ctl_Tensuu.lblDiagramRhythm, "lblDiagramRhythm", "睡　眠リズム", font12B, colorGrey89, 382, 292);
             ctl_Tensuu.lblDiagramRhythm.AutoSize = false;
             ctl_Tensuu.lblDiagramRhythm.Size = new Size(75, 35);
             this.SetLabel2(ctl_Tensuu.lblDiagramRhythm_data, "lblDiagramRhythm_data", Common.Format(current_sleep_data.E04), font10B, colorGrey89, 378, 330, 66, 15,ContentAlignment.MiddleCenter);
 
             // 途中の覚醒
 
-            this.SetLabel(ctl_Tensuu.lblDiagramWakingup, "lblDiagramWakingup", "途中の覚　醒", fnt_16B, colorGrey89, 668, 292);
+            this.SetLabel(ctl_Tensuu.lblDiagramWakingup, "lblDiagramWakingup", "途中の覚　醒", font12B, colorGrey89, 668, 292);
             ctl_Tensuu.lblDiagramWakingup.AutoSize = false;
             ctl_Tensuu.lblDiagramWakingup.Size = new Size(70, 35);
             this.SetLabel2(ctl_Tensuu.lblDiagramWakingup_data, "lblDiagramWakingup_data", Common.Format(current_sleep_data.E06), font10B, colorGrey89,664,330,66,15,ContentAlignment.MiddleCenter);
 
             // 深い眠り
 
-            this.SetLabel(ctl_Tensuu.lblDiagramDeepSleep, "lblDiagramDeepSleep", "深い睡眠", fnt_16B, colorGrey89, 515, 425);
+            this.SetLabel(ctl_Tensuu.lblDiagramDeepSleep, "lblDiagramDeepSleep", "深い睡眠", font12B, colorGrey89, 515, 425);
             this.SetLabel2(ctl_Tensuu.lblDiagramDeepSleep_data, "lblDiagramDeepSleep_data", Common.Format(current_sleep_data.E03), font10B, colorGrey89,520,448,66,15,ContentAlignment.MiddleCenter);
 
             this.Controls.Clear();

@@ -71,8 +71,8 @@ namespace SleepScan
             int lblPosY = 112;
             int lblSpaceY = 41;
 
-            int Width  = 120;
-            int Hight  = 25;
+            int lblWidth  = 120;
+            int lblHeight  = 25;
 
 
             //--------------------------
@@ -103,8 +103,8 @@ namespace SleepScan
 
             //--------------------------
             //日付
-            SetLabel2(ctl_Result.picBoxMae, "btn_day", "btn_day", "  前日", font10B, lblFontCol, 32, TITLE_POSY_60, 49, 25, new EventHandler(result_mae_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));   
-            SetLabel2(ctl_Result.picBoxTugi, "btn_backday", "btn_backday", "次日  ", font10B, lblFontCol, 307, TITLE_POSY_60, 49, 25, new EventHandler(result_tughi_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
+            SetLabel2(ctl_Result.picBoxMae, "btn_day", "btn_day", "  前日", font10B, lblFontCol, 32, 60, 49, 25, new EventHandler(result_mae_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));   
+            SetLabel2(ctl_Result.picBoxTugi, "btn_backday", "btn_backday", "次日  ", font10B, lblFontCol, 307, 60, 49, 25, new EventHandler(result_tughi_Click), new EventHandler(this.label_MouseEnter), new EventHandler(this.label_MouseLeave), new EventHandler(this.label_MouseDown), new EventHandler(this.label_MouseUp));
 
             //--------------------------
             //睡眠時間
@@ -121,16 +121,16 @@ namespace SleepScan
             //--------------------------
             //睡眠時間のデータ等
             lblPosX = 205;
-            Width = 160;
+            lblWidth = 160;
 
-            SetLabel2(ctl_Result.lblTitle_data[0], "", "", Common.FormatTimes(current_sleep_data.C03, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY, Width, Hight, ContentAlignment.MiddleRight);
-            SetLabel2(ctl_Result.lblTitle_data[1], "", "", Common.FormatTimes(current_sleep_data.F01, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY, Width, Hight, ContentAlignment.MiddleRight);
-            SetLabel2(ctl_Result.lblTitle_data[2], "", "", Common.FormatTimes(current_sleep_data.D01, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 2, Width, Hight, ContentAlignment.MiddleRight);
-            SetLabel2(ctl_Result.lblTitle_data[3], "", "", Common.FormatTimes(current_sleep_data.C11, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 3, Width, Hight, ContentAlignment.MiddleRight);
-            SetLabel2(ctl_Result.lblTitle_data[4], "", "", Common.FormatTimes(current_sleep_data.C02, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 4, Width, Hight, ContentAlignment.MiddleRight);
-            SetLabel2(ctl_Result.lblTitle_data[5], "", "", string.Format("{0}回", current_sleep_data.C01 != 0 ? Math.Round(current_sleep_data.E01 / current_sleep_data.C01 * 60) : 0), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 5, Width, Hight, ContentAlignment.MiddleRight);
-            SetLabel2(ctl_Result.lblTitle_data[6], "", "", string.Format("{0}%", current_sleep_data.C05), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 6, Width, Hight, ContentAlignment.MiddleRight);
-            SetLabel2(ctl_Result.lblTitle_data[7], "", "", Common.FormatTimes(current_sleep_data.D07, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 7, Width, Hight, ContentAlignment.MiddleRight);
+            SetLabel2(ctl_Result.lblTitle_data[0], "", "", Common.FormatTimes(current_sleep_data.C03, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY, lblWidth, lblHeight, ContentAlignment.MiddleRight);
+            SetLabel2(ctl_Result.lblTitle_data[1], "", "", Common.FormatTimes(current_sleep_data.F01, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY, lblWidth, lblHeight, ContentAlignment.MiddleRight);
+            SetLabel2(ctl_Result.lblTitle_data[2], "", "", Common.FormatTimes(current_sleep_data.D01, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 2, lblWidth, lblHeight, ContentAlignment.MiddleRight);
+            SetLabel2(ctl_Result.lblTitle_data[3], "", "", Common.FormatTimes(current_sleep_data.C11, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 3, lblWidth, lblHeight, ContentAlignment.MiddleRight);
+            SetLabel2(ctl_Result.lblTitle_data[4], "", "", Common.FormatTimes(current_sleep_data.C02, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 4, lblWidth, lblHeight, ContentAlignment.MiddleRight);
+            SetLabel2(ctl_Result.lblTitle_data[5], "", "", string.Format("{0}回", current_sleep_data.C01 != 0 ? Math.Round(current_sleep_data.E01 / current_sleep_data.C01 * 60) : 0), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 5, lblWidth, lblHeight, ContentAlignment.MiddleRight);
+            SetLabel2(ctl_Result.lblTitle_data[6], "", "", string.Format("{0}%", current_sleep_data.C05), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 6, lblWidth, lblHeight, ContentAlignment.MiddleRight);
+            SetLabel2(ctl_Result.lblTitle_data[7], "", "", Common.FormatTimes(current_sleep_data.D07, "hh時mm分ss秒", false), lblFont, lblFontCol, lblPosX, lblPosY + lblSpaceY * 7, lblWidth, lblHeight, ContentAlignment.MiddleRight);
 
             //睡眠時間グラフ
             Brush brush = new SolidBrush(grey89Color);
@@ -480,25 +480,25 @@ namespace SleepScan
 
 
             //--------------------------
-            int num = 6;                                              
-            int num2 = 4;      
+            int viewLabelCount = 6;
+            int stageLabelCount = 4;
 
             //操作部品初期化
             ctl_Delete.picBoxViewBase = new PictureBox();           // プレビュー                                
             ctl_Delete.lblTitle = new Label();
             ctl_Delete.lblViewTitle = new Label();                      // プレビュー
 
-            ctl_Delete.lblView = new Label[num];                    // 削除プレビュー
-            ctl_Delete.lblView_data = new Label[num];               // 削除プレビュー
-            for (int i = 0; i < num; i++)
+            ctl_Delete.lblView = new Label[viewLabelCount];                    // 削除プレビュー
+            ctl_Delete.lblView_data = new Label[viewLabelCount];               // 削除プレビュー
+            for (int i = 0; i < viewLabelCount; i++)
             {
                 ctl_Delete.lblView[i] = new Label();
                 ctl_Delete.lblView_data[i] = new Label();
             }
 
             ctl_Delete.lblStageTitle = new Label();
-            ctl_Delete.lblStage = new Label[num2];
-            for (int i = 0; i < num2; i++)
+            ctl_Delete.lblStage = new Label[stageLabelCount];
+            for (int i = 0; i < stageLabelCount; i++)
             {
                 ctl_Delete.lblStage[i] = new Label();
             }
@@ -514,13 +514,13 @@ namespace SleepScan
                 ctl_Delete.picBoxViewBase.Controls.Add(ctl_Delete.lblViewTitle);
 
                 //削除プレビュー
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < viewLabelCount; i++)
                 {
                     ctl_Delete.picBoxViewBase.Controls.Add(ctl_Delete.lblView[i]);
                 }
 
                 ctl_Delete.picBoxViewBase.Controls.Add(ctl_Delete.lblStageTitle);
-                for (int i = 0; i < num2; i++)
+                for (int i = 0; i < stageLabelCount; i++)
                 {                                   
                     ctl_Delete.picBoxViewBase.Controls.Add(ctl_Delete.lblStage[i]);     
                 }
@@ -574,7 +574,7 @@ namespace SleepScan
                      
                 //Ａ00：削除等の文字列（左）
                 {
-                    int lblPosX = MAME_TEXT_LINE_HEIGHT;
+                    int lblPosX = 22;
                     int lblPosY = 45;
                     int lineY = 35;
 

@@ -18,7 +18,6 @@ namespace SleepScan
 		private void InitializeMame()
 		{
 			Font font1 = font9;
-			Font font2 = font14B;
 			currentgamen_id = GAMENID.MENU_MAME;
 			//背景表示
 			InitScene();
@@ -49,7 +48,7 @@ namespace SleepScan
 			ctl_mame.lblTitle.BackColor = Color.White;
 
 			//------------メッセージ（選択時表示題目）
-			SetLabel(ctl_mame.labelSyouKoumokuTitle, "mame_title", "01.良い睡眠とは", font2, grey89Color, 55, 145);
+			SetLabel(ctl_mame.labelSyouKoumokuTitle, "mame_title", "01.良い睡眠とは", font14B, grey89Color, 55, 145);
 			ctl_mame.labelSyouKoumokuTitle.BackColor = whiteColor;
 
 			// 
@@ -189,16 +188,12 @@ namespace SleepScan
 			ctl_loginInfo.cboMonth.Text = currentUser.birth.Month.ToString();
 			ctl_loginInfo.cboDay.Text = currentUser.birth.Day.ToString();
 			
-			bool fouser = ConfigControl.IsFourUserInConfigPC();
-			ctl_loginInfo.chkFourUser.SetCheck(fouser);
+			ctl_loginInfo.chkFourUser.SetCheck(ConfigControl.IsFourUserInConfigPC());
 			ctl_loginInfo.chkFourUser.SetEnable(false);
 			
-			bool sdresult = ConfigControl.IsSdResultDataStorePC();
-			ctl_loginInfo.chkDataStore.SetCheck(sdresult);
-			bool delete = ConfigControl.IsSdRawDataDeletePC();
-			ctl_loginInfo.chkDataDelete.SetCheck(delete);
-			bool autoanalysis = ConfigControl.IsAutoAnalysisPC();
-			ctl_loginInfo.chkAutoAnalysis.SetCheck(autoanalysis);
+			ctl_loginInfo.chkDataStore.SetCheck(ConfigControl.IsSdResultDataStorePC());
+			ctl_loginInfo.chkDataDelete.SetCheck(ConfigControl.IsSdRawDataDeletePC());
+			ctl_loginInfo.chkAutoAnalysis.SetCheck(ConfigControl.IsAutoAnalysisPC());
 			//4人使用の場合は自動分析不可、データ削除要
 			if( ctl_loginInfo.chkFourUser.GetCheck())
 			{
@@ -452,7 +447,7 @@ namespace SleepScan
 		{
 			SolidBrush fontBrush = new SolidBrush(fontColor);
 			SolidBrush backBrush = new SolidBrush(backColor);
-			Graphics gra = Graphics.FromImage((Image)basePictureBox.Image);			
+			Graphics gra = Graphics.FromImage(basePictureBox.Image);			
 
 			gra.FillRectangle(backBrush, x, y, width , height);
 			

@@ -136,7 +136,7 @@ namespace SleepScan
             this.Controls.Add(ctl_menu.lblLogout);
             this.Controls.Add(ctl_menu.pictureBoxMenu);
             
-            InitInitializePopupMenu();
+            InitializePopupMenu();
         }
 
         public void InitScene()
@@ -355,7 +355,7 @@ namespace SleepScan
 
             SetLabel3("次の項目を入力してください", TITLE_POSY_52);
 
-            // エラーメォセージ
+            // エラーメッセージ
             SetLabel3(ref label2, "認証できませんでした", 32, false, red230Color);
             SetLabel3(ref label3, "入力しなおしてください", 72, false, red230Color);
 
@@ -490,8 +490,8 @@ namespace SleepScan
 
             SetLabel3("次の項目を入力してください", TITLE_POSY_52);
 
-            // エラーメォセージ
-            SetLabel3(ref label2, "パスワードがちがいます", 52, false, red230Color);
+            // エラーメッセージ
+            SetLabel3(ref label2, "パスワードがちがいます", TITLE_POSY_52, false, red230Color);
 
             SetLabel(ctl_loginInfo.lblID, "lblID", "I　D：", font15, grey89Color,
                 295, 218 );
