@@ -602,8 +602,7 @@ namespace SleepScan
             // If the PC already has user info, the screen that asks about the existing settings
             // comes first (answered by lblNewYes_Click or lblNewNo_Click). Otherwise new-user
             // entry starts directly.
-            bool ret1 = ConfigControl.IsHaveUserInfoInPC();
-            if (ret1)
+            if (ConfigControl.IsHaveUserInfoInPC())
                 InitializeNewInit();
             else
                 InitializeNewUser();
@@ -638,7 +637,7 @@ namespace SleepScan
             bool ret = ConfigControl.DeleteUserInfoInPC(); 
             // Only a successful delete moves on to new-user entry. If the delete returns false,
             // the screen stays as it is and no message is shown.
-            if( ret == true)
+            if (ret)
                InitializeNewUser();          
         }
 

@@ -26,22 +26,22 @@ namespace SleepScan
 
             if (ctl_loginInfo.chkFourUser.GetCheck())
             {
-                //「睡眠分析する」のチェックをOFFにし かつaせない。
+                //「睡眠分析する」のチェックをOFFにし かつ変更させない。
                 ctl_loginInfo.chkAutoAnalysis.SetEnable(false);
                 ctl_loginInfo.chkAutoAnalysis.SetCheck(false);
 
-                //「Rawデータを削除する」のチェックをONにし かつ aせない。
+                //「Rawデータを削除する」のチェックをONにし かつ変更させない。
                 ctl_loginInfo.chkDataDelete.SetEnable(false);
                 ctl_loginInfo.chkDataDelete.SetCheck(true);
 
             }
             else
             {
-                //「睡眠分析する」のチェックをONにし かつ aす。
+                //「睡眠分析する」のチェックをONにし かつ変更可能にする。
                 ctl_loginInfo.chkAutoAnalysis.SetEnable(true);
                 ctl_loginInfo.chkAutoAnalysis.SetCheck(false);
 
-                //「Rawデータを削除する」のチェックは「ユーザー設定情報.xml」の内容に従う かつ aす。
+                //「Rawデータを削除する」のチェックは「ユーザー設定情報.xml」の内容に従う かつ変更可能にする。
                 ctl_loginInfo.chkDataDelete.SetEnable(true);
                 ctl_loginInfo.chkDataDelete.SetCheck(false);
 
@@ -351,11 +351,11 @@ namespace SleepScan
                 ctl_loginInfo.chkDataStore.SetCheck(ConfigControl._configPC.SdResultDataStore);
                 if (ctl_loginInfo.chkFourUser.GetCheck())
                 {
-                    //「睡眠分析する」のチェックをOFFにし かつaせない。
+                    //「睡眠分析する」のチェックをOFFにし かつ変更させない。
                     ctl_loginInfo.chkAutoAnalysis.SetEnable(false);
                     ctl_loginInfo.chkAutoAnalysis.SetCheck(false);
 
-                    // 「Rawデータを削除する」のチェックをONにし かつ aせない。
+                    // 「Rawデータを削除する」のチェックをONにし かつ変更させない。
                     ctl_loginInfo.chkDataDelete.SetEnable(false);
                     ctl_loginInfo.chkDataDelete.SetCheck(true);
                 }

@@ -428,7 +428,7 @@ namespace SleepScan
         }
 
         /**
-        * 放送状態表示(メニュー)をクリック
+        * 推移グラフ(メニュー)をクリック
         * @param sender
         * @param e
         */
@@ -448,7 +448,7 @@ namespace SleepScan
         }
 
         /**
-        * 放送状態表示(戻る)をクリック
+        * 推移グラフ(戻る)をクリック
         * @param sender
         * @param e
         */
@@ -503,7 +503,7 @@ namespace SleepScan
         }
 
         /**
-        * 放送状態表示(進む)をクリック
+        * 推移グラフ(進む)をクリック
         * @param sender
         * @param e
         */
@@ -556,7 +556,7 @@ namespace SleepScan
         }
 
         /**
-        * 放送状態表示(一日毎)をクリック
+        * 推移グラフ(一日毎)をクリック
         * @param sender
         * @param e
         */
@@ -572,7 +572,7 @@ namespace SleepScan
                     break;
                 case 1:
                     //週なら直前の日曜日からにする
-                    while (0 != (int)gurafu_time.DayOfWeek)
+                    while (gurafu_time.DayOfWeek != DayOfWeek.Sunday)
                     {
                         gurafu_time = gurafu_time.AddDays(-1);
                     }
@@ -595,7 +595,7 @@ namespace SleepScan
         }
 
         /**
-        * 放送状態表示(一週毎)をクリック
+        * 推移グラフ(一週毎)をクリック
         * @param sender
         * @param e
         */
@@ -608,7 +608,7 @@ namespace SleepScan
                 case 2:
                     //月なら月初直前の日曜日からにする
                     gurafu_time = DateTime.Parse(string.Format("{0}/{1:00}/{2:00}", gurafu_time.Year, gurafu_time.Month, 1));
-                    while (0 != (int)gurafu_time.DayOfWeek)
+                    while (gurafu_time.DayOfWeek != DayOfWeek.Sunday)
                     {
                         gurafu_time = gurafu_time.AddDays(-1);
                     }
@@ -633,7 +633,7 @@ namespace SleepScan
         }
 
         /**
-        * 放送状態表示(一ヶ月毎)をクリック
+        * 推移グラフ(一ヶ月毎)をクリック
         * @param sender
         * @param e
         */
@@ -649,7 +649,7 @@ namespace SleepScan
         }
 
         /**
-        * 放送状態表示(曜日毎)をクリック
+        * 推移グラフ(曜日毎)をクリック
         * @param sender
         * @param e
         */
@@ -846,7 +846,7 @@ namespace SleepScan
             double ystep = 48, xstep = 2 * ystep;
             int second = 0;
             int secondStep = 10;
-            double ysecondFirst = 1618, xsecondFirst = 895;
+            double xsecondFirst = 1618, ysecondFirst = 895;
             double secondyStep = 58, secondxStep = 2 * secondyStep;
             double ypie = 580, xpie = 909, xpieFirst = 295, xpieStep = 90;
             int captionOffsetX = 0;
@@ -899,42 +899,42 @@ namespace SleepScan
 
                 for (int i = 0; i < index; i++)
                 {
-                    int num2 = second + (i * secondStep);
+                    int score = second + (i * secondStep);
                     Font font = fontMUG12;
                     Brush brush = b;
-                    int px = (int)(ysecondFirst);
-                    int py = (int)(xsecondFirst - (i * secondyStep));
-                    bitmapg.DrawString(num2.ToString(), font, brush, px, py, strFormat);
+                    int px = (int)(xsecondFirst);
+                    int py = (int)(ysecondFirst - (i * secondyStep));
+                    bitmapg.DrawString(score.ToString(), font, brush, px, py, strFormat);
                 }
 
-                Point[] pithePoint = new Point[boxes.Length];
+                Point[] scorePoints = new Point[boxes.Length];
                 for (int i = 0; i < boxes.Length; i++)
                 {
-                    pithePoint[i].X = (int)(xpieFirst) + i * (int)(xpieStep) + (int)(xpieStep / 2);
-                    pithePoint[i].Y = (int)(xpie) - Convert.ToInt32(boxes[i].Point * ypiefactor);
+                    scorePoints[i].X = (int)(xpieFirst) + i * (int)(xpieStep) + (int)(xpieStep / 2);
+                    scorePoints[i].Y = (int)(xpie) - Convert.ToInt32(boxes[i].Point * ypiefactor);
                     Brush bbrush = boxes[i].DateTimeCaptionBrush;
                     bitmapg.DrawString(boxes[i].DateTimeCaption, fontMUG10, bbrush, (float)(308 + (i * xpieStep) + captionOffsetX), 918);
                     double wakingPercentage = PrintPercentage(boxes[i], boxes[i].D1);
-                    double deepPercentage = PrintPercentage(boxes[i], boxes[i].D3);
-                    double REMPercentage = PrintPercentage(boxes[i], boxes[i].D5);
-                    double lightPercentege;
+                    double remPercentage = PrintPercentage(boxes[i], boxes[i].D3);
+                    double lightPercentage = PrintPercentage(boxes[i], boxes[i].D5);
+                    double deepPercentage;
                     if (boxes[i].Sum() == 0)
-                        lightPercentege = 0;
+                        deepPercentage = 0;
                     else
-                        lightPercentege = 100 - wakingPercentage - deepPercentage - REMPercentage;
+                        deepPercentage = 100 - wakingPercentage - remPercentage - lightPercentage;
                     bitmapg.DrawString(wakingPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (captionOffsetX == 0 ? 0 : captionOffsetX - 17)), 980);
-                    bitmapg.DrawString(deepPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (captionOffsetX == 0 ? 0 : captionOffsetX - 17)), 1017);
-                    bitmapg.DrawString(REMPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (captionOffsetX == 0 ? 0 : captionOffsetX - 17)), 1054);
-                    bitmapg.DrawString(lightPercentege.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (captionOffsetX == 0 ? 0 : captionOffsetX - 17)), 1091);
+                    bitmapg.DrawString(remPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (captionOffsetX == 0 ? 0 : captionOffsetX - 17)), 1017);
+                    bitmapg.DrawString(lightPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (captionOffsetX == 0 ? 0 : captionOffsetX - 17)), 1054);
+                    bitmapg.DrawString(deepPercentage.ToString("00"), font10, bbrush, (float)(325 + (i * xpieStep) + (captionOffsetX == 0 ? 0 : captionOffsetX - 17)), 1091);
                     PrintRectangle(bitmapg, boxes[i], i, (float)(xpiefactor), boxes.Length == 7 ? 180 : 90, boxes.Length == 7 ? 100 : 40);
-                    bitmapg.FillEllipse(b, pithePoint[i].X - 3.5f, pithePoint[i].Y - 3.5f, 7, 7);
+                    bitmapg.FillEllipse(b, scorePoints[i].X - 3.5f, scorePoints[i].Y - 3.5f, 7, 7);
 
                     if (i == 0)
                         bitmapg.DrawString("睡眠時間", font10B, b, 310, 870 - boxes[i].Height);
                     else if (i == boxes.Length - 1)
-                        bitmapg.DrawString("睡眠点数", font10B, b, 1430, pithePoint[i].Y - 35);
+                        bitmapg.DrawString("睡眠点数", font10B, b, 1430, scorePoints[i].Y - 35);
                 }
-                using (Pen pen = new System.Drawing.Pen(b, (float)2)) bitmapg.DrawLines(pen, pithePoint);
+                using (Pen pen = new System.Drawing.Pen(b, 2f)) bitmapg.DrawLines(pen, scorePoints);
 
                 for (int i = 0; i < sleepTitleNames.Length; i++)
                 {

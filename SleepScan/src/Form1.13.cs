@@ -202,10 +202,10 @@ namespace SleepScan
                     {
                         {270, 570, 0},{60, 120, 0},{0, 100, 0},{0, 100, 0},{0, 40, 0},{0, 50, 0},{75, 100, 0},{0, 70, 0}
                     };
-                    value[0, 2] = (double)this.current_sleep_data.C03;
-                    value[1, 2] = (double)this.current_sleep_data.F01;
-                    value[2, 2] = (double)this.current_sleep_data.D01;
-                    value[3, 2] = (double)this.current_sleep_data.C11;
+                    value[0, 2] = this.current_sleep_data.C03;
+                    value[1, 2] = this.current_sleep_data.F01;
+                    value[2, 2] = this.current_sleep_data.D01;
+                    value[3, 2] = this.current_sleep_data.C11;
                     value[4, 2] = this.current_sleep_data.C02;
                     value[5, 2] = (this.current_sleep_data.C01 == 0 ? 0 : Math.Round((double)this.current_sleep_data.E01 / this.current_sleep_data.C01 * 60));
                     value[6, 2] = this.current_sleep_data.C05;
@@ -264,8 +264,8 @@ namespace SleepScan
 
             //ペン生成
             Pen stage_pen_blue = new Pen(Common.deepSleep_Color, 6);
-            Pen stage_pen_green = new Pen(Common.lightSleep_Color, 6);
-            Pen stage_pen_purple = new Pen(Common.REM_Color, 6);
+            Pen stage_pen_light = new Pen(Common.lightSleep_Color, 6);
+            Pen stage_pen_rem = new Pen(Common.REM_Color, 6);
 
             //長さ、表示位置
             var stage = data.stage;
@@ -305,10 +305,10 @@ namespace SleepScan
                             bufPen = stage_pen_blue;
                             break;
                         case (int)DataDefine.SleepStage.SemiSleep:  //浅睡
-                            bufPen = stage_pen_green;
+                            bufPen = stage_pen_light;
                             break;
                         case (int)DataDefine.SleepStage.REM:        //REM
-                            bufPen = stage_pen_purple;
+                            bufPen = stage_pen_rem;
                             break;
                         case (int)DataDefine.SleepStage.Sleep:      //睡眠
                             bufPen = this.stage_pen_red;
@@ -484,7 +484,7 @@ namespace SleepScan
                 {
                     for (int i = (sleep.sleep_data.Count - 1); i >= 0; i--)
                     {
-                        SleepData data = (SleepData)this.sleep.sleep_data[i];
+                        SleepData data = this.sleep.sleep_data[i];
                         if ((workDate.Date == data.A01.Date && data.A01.Hour >= 13) ||
                             (workDate.AddDays(1).Date == data.A01.Date && data.A01.Hour < 13))
                         {
@@ -604,25 +604,25 @@ namespace SleepScan
                     workDate = workDate.AddDays(-1);
 
                     DateTime assDateJp = workDate.AddDays(1);
-                    Brush text_4Color;
+                    Brush date_brush;
 
                     if (assDateJp.DayOfWeek == DayOfWeek.Saturday)
                     {
                         //土曜日は青文字にする
-                        text_4Color = this.text_SatDay_brush;
+                        date_brush = this.text_SatDay_brush;
                     }
                     else if (assDateJp.DayOfWeek == DayOfWeek.Sunday)
                     {
                         //日曜日は赤文字にする
-                        text_4Color = this.text_Sunday_brush;
+                        date_brush = this.text_Sunday_brush;
                     }
                     else
                     {
                         //平日は標準の文字色にする
-                        text_4Color = text_title_brush;
+                        date_brush = text_title_brush;
                     }
 
-                    g.DrawString(assDateJp.ToString("MM/dd(ddd)"), fontMUG10B, text_4Color, 160.0F, (float)(HM_POSY - j * 51));
+                    g.DrawString(assDateJp.ToString("MM/dd(ddd)"), fontMUG10B, date_brush, 160.0F, (float)(HM_POSY - j * 51));
 
                 } // 横方向 14日分のデータまで
 
@@ -637,7 +637,7 @@ namespace SleepScan
                     bool nextFlg = false;
                     for (int j = 0; j < sleep.sleep_data.Count; j++)
                     {
-                        SleepData data = (SleepData)this.sleep.sleep_data[j];
+                        SleepData data = this.sleep.sleep_data[j];
                         if ((workDate.Date == data.A01.Date && data.A01.Hour >= 13) ||
                             (workDate.AddDays(1).Date == data.A01.Date && data.A01.Hour < 13))
                         {

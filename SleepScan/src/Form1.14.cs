@@ -355,7 +355,7 @@ namespace SleepScan {
         /// 年月のコンボボックスが変わったときに、日を読み込み直してコンボボックスに格納する
         /// 年、月のコンボボックスが変化した場合のみ使用可
         /// </summary>
-        private void combobieth_SelectedIndexChanged(object sender, System.EventArgs e) {
+        private void comboBirth_SelectedIndexChanged(object sender, System.EventArgs e) {
             login_SetComboDay();
         }
 
@@ -363,7 +363,7 @@ namespace SleepScan {
         /// テンキーの数字入力を無効にする
         /// </summary>
         private void combo_KeyDown(object sender, KeyEventArgs e) {
-            if (96 <= (int)e.KeyCode && (int)e.KeyCode <= 105) {
+            if (Keys.NumPad0 <= e.KeyCode && e.KeyCode <= Keys.NumPad9) {
                 e.Handled = true;
             }
         }
@@ -749,7 +749,7 @@ namespace SleepScan {
             stage_pen_red = new Pen(Common.wakingUp_Color, 9f);
             Pen stage_pen_BlueDeep = new Pen(Common.deepSleep_Color, 9f);
             Pen stage_pen_blue = new Pen(Common.lightSleep_Color, 6f);
-            Pen stage_pen_blueIi = new Pen(Common.REM_Color, 6f);
+            Pen stage_pen_rem = new Pen(Common.REM_Color, 6f);
 
             double deltaX;      // 描画範囲の幅
 
@@ -796,7 +796,7 @@ namespace SleepScan {
             }
 
             // 1ブロックあたりのX軸移動量
-            double xx = GetStageXMove(deltaX, ajustX - ajustMiniStage);
+            double x_step = GetStageXMove(deltaX, ajustX - ajustMiniStage);
             double x_hajime = minOffset * x_move;
 
             // ステージ折れ線のY座標リスト
@@ -824,7 +824,7 @@ namespace SleepScan {
 
                 p1.X = _left + (int)x_hajime;
                 p2.Y = p1.Y = stage_point_y[level0 - 1];
-                p2.X = _left + (int)(x_hajime + xx);
+                p2.X = _left + (int)(x_hajime + x_step);
 
                 Pen line_pen = stage_pen_black;
                 switch (level0) {
@@ -835,7 +835,7 @@ namespace SleepScan {
                     line_pen = stage_pen_blue;
                     break;
                 case 3:
-                    line_pen = stage_pen_blueIi;
+                    line_pen = stage_pen_rem;
                     break;
                 case 4:
                     line_pen = stage_pen_red;
@@ -849,11 +849,11 @@ namespace SleepScan {
                 stage_g.DrawLine(stage_pen_black, p1, p2);     // たて  線
                 stage_g.DrawLine(line_pen, p0, p1);     // よこ 線
 
-                x_hajime += xx;
+                x_hajime += x_step;
             }
             stage_pen_BlueDeep.Dispose();
             stage_pen_blue.Dispose();
-            stage_pen_blueIi.Dispose();
+            stage_pen_rem.Dispose();
 
             // 経過時間のX座標描画
             Image drawImage = (Image)resources.GetObject("stage_tri_s");
@@ -872,28 +872,28 @@ namespace SleepScan {
         private string CheckStage(string stage, int lens) {
             string _stage = "";
             char[] stageary = stage.ToCharArray();
-            int gObj = 0;
+            int run_length = 0;
             for (int i = 0; i < stageary.Length; i++) {
                 if (stageary[i] == '4') {
-                    gObj += 1;
+                    run_length += 1;
                     if (i != (stageary.Length - 1)) {
                         continue;
                     }
                     i++;    // 末尾の覚醒：連続の次の位置とする
                 }
-                if (gObj > 0 && gObj < lens) {
-                    if ((i - gObj) == 0) {
-                        for (int j = gObj; j > 0; j--) {
+                if (run_length > 0 && run_length < lens) {
+                    if ((i - run_length) == 0) {
+                        for (int j = run_length; j > 0; j--) {
                             stageary[(i - j)] = stageary[i];
                         }
                     }
                     else {
-                        for (int j = gObj; j > 0; j--) {
-                            stageary[(i - j)] = stageary[(i - gObj - 1)];
+                        for (int j = run_length; j > 0; j--) {
+                            stageary[(i - j)] = stageary[(i - run_length - 1)];
                         }
                     }
                 }
-                gObj = 0;
+                run_length = 0;
             }
             foreach (char s in stageary) {
                 _stage += s.ToString();
@@ -963,13 +963,13 @@ namespace SleepScan {
                 p2.Y = p1.Y = _stage_point_y[level0 - 1];
                 p2.X = _stage_hidari + (int)(x_hajime + _x_move);
 
-                Pen stage_pen_blue = stage_pen_black;
+                Pen line_pen = stage_pen_black;
                 if (4 == level0) {
-                    stage_pen_blue = stage_pen_red;
+                    line_pen = stage_pen_red;
                 }
 
                 // 睡眠ステージの折れ線描画
-                _g.DrawLine(stage_pen_blue, p1, p2);     // よこ 線
+                _g.DrawLine(line_pen, p1, p2);     // よこ 線
                 p1 = p2;
                 p2.Y = _stage_point_y[level1 - 1];
                 _g.DrawLine(stage_pen_black, p1, p2);     // たて  線

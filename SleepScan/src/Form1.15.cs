@@ -21,8 +21,8 @@ namespace SleepScan
         public static int GURAFU_HYOUJI_MAX_MONTH = 14;
         public static int GURAFU_HYOUJI_MAX_YOUBIHEIKIN = 7;
 
-        private static float GURAFU_HEIGHT_EPOCH = ((float)0.125);
-        private static float GURAFU_HEIGHT_ONEPOINT = ((float)4);
+        private static float GURAFU_HEIGHT_EPOCH = 0.125f;
+        private static float GURAFU_HEIGHT_ONEPOINT = 4f;
 
         public static int GURAFU_HEIGHT_MAX = 387;
         public static int GURAFU_HIDARI = 45;
@@ -101,10 +101,10 @@ namespace SleepScan
             SetCalendar(ctl_nissi.userControl, 735, 56, date_now.Year, date_now.Month);
 
             double pos = NISSI_WIDTH / 2880.0;
-            DateTime day15 = Convert.ToDateTime(date_now.ToShortDateString());
-            DateTime day_root = Convert.ToDateTime(current_sleep_data.A04.ToShortDateString());
+            DateTime base_day = Convert.ToDateTime(date_now.ToShortDateString());
+            DateTime end_day = Convert.ToDateTime(current_sleep_data.A04.ToShortDateString());
 
-            int wk_day = day_root.Subtract(day15).Days;
+            int wk_day = end_day.Subtract(base_day).Days;
             if (wk_day == 1)
             {
                 if (current_sleep_data.A04.Hour > 13 || (current_sleep_data.A04.Hour == 13 && current_sleep_data.A04.Minute > 0)) 
@@ -117,7 +117,7 @@ namespace SleepScan
                 else
                     nissi_time = nissi_time.AddDays(wk_day - 1);
             }
-            DateTime startschudule = nissi_time.AddDays(-NISSI_NUM);
+            DateTime startschedule = nissi_time.AddDays(-NISSI_NUM);
             DateTime endschedule = nissi_time.AddDays(1);
 
             Rectangle r = new Rectangle();
@@ -133,14 +133,14 @@ namespace SleepScan
             for (int i = sleep.sleep_data.Count - 1; i >= 0; i--)
             {
                 SleepData d = sleep.sleep_data[i];
-                if ((startschudule.Date <= d.A03.Date) && (d.A03.Date <= endschedule.Date))
+                if ((startschedule.Date <= d.A03.Date) && (d.A03.Date <= endschedule.Date))
                 {
                     //ステージ情報、体動情報を整形する
                     String stage = d.stage;
                     String unexist = d.unexist;
 
                     //何日前から
-                    TimeSpan tms_day = (d.A01.Date - startschudule.Date);
+                    TimeSpan tms_day = (d.A01.Date - startschedule.Date);
                     int day_ago = (int)tms_day.TotalDays - 1;
                     //開始時刻（表示開始時刻からの分）
                     double start_min = (d.A01.Hour * 60 + d.A01.Minute) - NISSI_START_TIME;
@@ -156,10 +156,10 @@ namespace SleepScan
                         //左端から右へ分散
                         if (r.X + r.Width >= NISSI_LEFT)
                         {
-                            dumr.Width = (int)((double)NISSI_LEFT - r.X);
-                            dumr.X = (int)((double)NISSI_LEFT + (double)NISSI_WIDTH - (double)dumr.Width);
-                            r.X = (int)NISSI_LEFT;
-                            r.Width = (int)(r.Width - dumr.Width);//ズレ修正用
+                            dumr.Width = NISSI_LEFT - r.X;
+                            dumr.X = NISSI_LEFT + NISSI_WIDTH - dumr.Width;
+                            r.X = NISSI_LEFT;
+                            r.Width = r.Width - dumr.Width;//ズレ修正用
                         }
                         else
                         {
@@ -168,11 +168,11 @@ namespace SleepScan
                         dumr.Y = r.Y - NISSI_TATE_KANKAKU;
                         g.FillRectangle(brush_start, dumr);
 
-                        DrawStage(g, dumr, (double)pos, stage);
-                        stage = stage.Remove(0, (int)((double)(dumr.Width) / (double)pos));
+                        DrawStage(g, dumr, pos, stage);
+                        stage = stage.Remove(0, (int)(dumr.Width / pos));
 
-                        DrawExist(g, dumr, (double)pos, unexist);
-                        unexist = unexist.Remove(0, (int)((double)(dumr.Width) / (double)pos));
+                        DrawExist(g, dumr, pos, unexist);
+                        unexist = unexist.Remove(0, (int)(dumr.Width / pos));
                     }
                     //レコードが右端リミット以上で、０：００～１２：５７
 					if(( NISSI_LEFT + NISSI_WIDTH  ) < r.X + r.Width)
@@ -185,10 +185,10 @@ namespace SleepScan
                             dumr.Width = (r.X + r.Width) - (NISSI_LEFT + NISSI_WIDTH);
                             g.FillRectangle(brush_start, dumr);
 
-                            DrawStage(g, dumr, (int)((NISSI_LEFT + NISSI_WIDTH - r.X) / pos), (double)pos, stage);
+                            DrawStage(g, dumr, (int)((NISSI_LEFT + NISSI_WIDTH - r.X) / pos), pos, stage);
                             stage = stage.Remove((int)((NISSI_LEFT + NISSI_WIDTH - r.X) / pos), stage.Length - (int)((NISSI_LEFT + NISSI_WIDTH - r.X) / pos));
 
-                            DrawExist(g, dumr, (int)((NISSI_LEFT + NISSI_WIDTH - r.X) / pos), (double)pos, unexist);
+                            DrawExist(g, dumr, (int)((NISSI_LEFT + NISSI_WIDTH - r.X) / pos), pos, unexist);
                             unexist = unexist.Remove((int)((NISSI_LEFT + NISSI_WIDTH - r.X) / pos), unexist.Length - (int)((NISSI_LEFT + NISSI_WIDTH - r.X) / pos));
                         }
 						r.Width = NISSI_LEFT  + NISSI_WIDTH - r.X;
@@ -197,8 +197,8 @@ namespace SleepScan
                     if (day_ago >= 0 && r.X >= NISSI_LEFT)
                     {
                         g.FillRectangle(brush_start, r);
-                        DrawStage(g, r, (double)pos, stage);
-                        DrawExist(g, r, (double)pos, unexist);
+                        DrawStage(g, r, pos, stage);
+                        DrawExist(g, r, pos, unexist);
                     }
                     //日付
                     if (13 > d.A01.Hour)
@@ -206,10 +206,10 @@ namespace SleepScan
 
                     Brush wk_bru = brush_end;
                     //13時前の記録は前日扱い
-                    DateTime day_aa = d.A01;
+                    DateTime sleep_day = d.A01;
                     if (13 > d.A01.Hour)
-                        day_aa = day_aa.AddDays(-1);
-                    if (day_aa.Date == wkSokuteiDate.Date)
+                        sleep_day = sleep_day.AddDays(-1);
+                    if (sleep_day.Date == wkSokuteiDate.Date)
                     {
                         wk_bru = brush_kagetu;
                         g.FillRectangle(brush_end, NISSI_DATE_LEFT, NISSI_DATE_TOP + day_ago * NISSI_TATE_KANKAKU, NISSI_DATE_WIDTH, NISSI_DATE_HEIGHT);
@@ -221,27 +221,27 @@ namespace SleepScan
                         g.FillRectangle(brush_kagetu, NISSI_SCORE_LEFT, NISSI_DATE_TOP + day_ago * NISSI_TATE_KANKAKU, NISSI_SCORE_WIDTH, NISSI_SCORE_HEIGHT);
                     }
                     g.DrawString(d.B01.ToString(), font12B, wk_bru, NISSI_TENSU_LEFT + 30, NISSI_TOP + day_ago * NISSI_TATE_KANKAKU + 2, new StringFormat() { Alignment = StringAlignment.Far });			//スコア
-                    g.DrawString(string.Format("{0,2}時間{1:00}分", Math.Floor(d.C03 / 60), d.C03 % 60), font11B, wk_bru, (float)NISSI_SUIMINJIKAN_LEFT, (float)(NISSI_TOP + day_ago * NISSI_TATE_KANKAKU + 3));	//睡眠時間
+                    g.DrawString(string.Format("{0,2}時間{1:00}分", Math.Floor(d.C03 / 60), d.C03 % 60), font11B, wk_bru, NISSI_SUIMINJIKAN_LEFT, NISSI_TOP + day_ago * NISSI_TATE_KANKAKU + 3);	//睡眠時間
                 }
             }
             g.DrawImage((Image)this.resources.GetObject("nisshi_base"), 0, 0, 1024, 562);
-            startschudule = startschudule.AddDays(1);
+            startschedule = startschedule.AddDays(1);
             for (int i = 0; i < NISSI_NUM; i++ )
             {
                 Brush wk_bru = brush_end;
-                if (startschudule.Date == wkSokuteiDate.Date)
+                if (startschedule.Date == wkSokuteiDate.Date)
                     wk_bru = brush_kagetu;
                 //日付色
-                if (Common.IsSaturday(startschudule))
+                if (Common.IsSaturday(startschedule))
                 {
                     wk_bru = brush_week_sat;
                 }
-                else if (Common.IsSunday(startschudule))
+                else if (Common.IsSunday(startschedule))
                 {
                     wk_bru = brush_week_sun;
                 }
-                g.DrawString(startschudule.ToString("MM/dd(ddd)"), font10B, wk_bru, NISSI_SOKUTEIHIDUKE_LEFT, NISSI_TOP + (i) * NISSI_TATE_KANKAKU + 4);			//測定日付
-                startschudule = startschudule.AddDays(1);
+                g.DrawString(startschedule.ToString("MM/dd(ddd)"), font10B, wk_bru, NISSI_SOKUTEIHIDUKE_LEFT, NISSI_TOP + (i) * NISSI_TATE_KANKAKU + 4);			//測定日付
+                startschedule = startschedule.AddDays(1);
             }
 
             g.Dispose();
@@ -501,9 +501,9 @@ namespace SleepScan
 					{
                         if ((startschedule.Date <= d.sokutei_hiduke.Date) && (d.sokutei_hiduke.Date <= endschedule.Date))
 						{
-							DateTime kago = d.A01;
-							if (13 > d.A01.Hour) kago = kago.AddDays(-1);
-							if (senddate.Date == kago.Date)
+							DateTime sleep_day = d.A01;
+							if (13 > d.A01.Hour) sleep_day = sleep_day.AddDays(-1);
+							if (senddate.Date == sleep_day.Date)
 							{
 								current_sleep_data = d;
 								InitializeSutenji();

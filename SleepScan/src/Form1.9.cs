@@ -162,7 +162,7 @@ namespace SleepScan
         {
             ctl_gurafu.lblTitle.Text = "曜日平均";
 
-            boxes = InitialPicBoxes(GURAFU_HYOUJI_MAX_YOUBIHEIKIN, 49);
+            boxes = InitialPicBoxes(GURAFU_HYOUJI_MAX_YOUBIHEIKIN, GURAFU_WIDTH_YOUBI);
             int[] suimin_tensu_array = new int[GURAFU_HYOUJI_MAX_DAY];
 
             GetGurafuYoubiHeikin(boxes, suimin_tensu_array);
@@ -228,7 +228,7 @@ namespace SleepScan
                 }
                 boxes[i].DateTimeCaption = time.ToString(" M/d"); //M/d
                 boxes[i].DateTimeCaptionBrush = text_brush;
-                this.gurafu_g.DrawString(time.ToString(" M/d"), this.fontMUG12B, text_brush, (float)(px - 7), (float)(GURAFU_SOKO + 27));
+                this.gurafu_g.DrawString(time.ToString(" M/d"), this.fontMUG12B, text_brush, px - 7, GURAFU_SOKO + 27);
 
 
             }
@@ -253,9 +253,9 @@ namespace SleepScan
                 int count = 0;
 
                 do {
-                    double jm = 0, n = 0, sg = 0, hk = 0;
+                    double wake = 0, rem = 0, light = 0, deep = 0;
                     int tensu = 0;
-                    bool f = false;
+                    bool found = false;
 
                     foreach (SleepData sd in sleep.sleep_data)
                     {
@@ -263,18 +263,18 @@ namespace SleepScan
                             (start_date.Date == sd.A01.Date && 13 <= sd.A01.Hour)
                             || (start_date.AddDays(1.0).Date == sd.A01.Date && 13 > sd.A01.Hour))
                         {
-                            jm = sd.D01;
-                            n = sd.D03;
-                            sg = sd.D05;
-                            hk = sd.D07;
+                            wake = sd.D01;
+                            rem = sd.D03;
+                            light = sd.D05;
+                            deep = sd.D07;
                             tensu = sd.B01;
-                            f = true;
+                            found = true;
                         }
                     }
 
-                    if (f)
+                    if (found)
                     {
-                        pBoxes[i].Plus(jm, n, sg, hk);
+                        pBoxes[i].Plus(wake, rem, light, deep);
                         suimin_tensu_array[i] += tensu;
                         pBoxes[i].Point = suimin_tensu_array[i];
                         count++;
@@ -282,7 +282,7 @@ namespace SleepScan
 
                     start_date = start_date.AddDays(-1);
 
-                } while (Convert.ToInt32(DayOfWeek.Saturday) != Convert.ToInt32(start_date.DayOfWeek));
+                } while (DayOfWeek.Saturday != start_date.DayOfWeek);
 
                 if (0 < count)
                 {
@@ -312,11 +312,11 @@ namespace SleepScan
 
                 do {
                     time = time.AddDays(1);
-                } while ((int)time.DayOfWeek != (int)DayOfWeek.Sunday);
+                } while (time.DayOfWeek != DayOfWeek.Sunday);
 
                 boxes[i].DateTimeCaption = time.ToString(" M/d");//M/d
                 boxes[i].DateTimeCaptionBrush = text_brush;
-                this.gurafu_g.DrawString(time.ToString(" M/d"), this.fontMUG12B, text_brush, (float)(px - 7), (float)(GURAFU_SOKO + 27));
+                this.gurafu_g.DrawString(time.ToString(" M/d"), this.fontMUG12B, text_brush, px - 7, GURAFU_SOKO + 27);
 
             }
 
@@ -395,13 +395,13 @@ namespace SleepScan
                 {
                     boxes[i].DateTimeCaption = time.ToString("yyyy.M");
                     boxes[i].DateTimeCaptionBrush = pink_brush;
-                    this.gurafu_g.DrawString(time.ToString("yyyy.M"), this.fontMUG12B, pink_brush, (float)(px - 6), (float)(GURAFU_SOKO + 27));
+                    this.gurafu_g.DrawString(time.ToString("yyyy.M"), this.fontMUG12B, pink_brush, px - 6, GURAFU_SOKO + 27);
                 }
                 else
                 {
                     boxes[i].DateTimeCaption = time.ToString(" M");
                     boxes[i].DateTimeCaptionBrush = text_brush;
-                    this.gurafu_g.DrawString(time.ToString(" M"), this.fontMUG12B, text_brush, (float)(px), (float)(GURAFU_SOKO + 27));
+                    this.gurafu_g.DrawString(time.ToString(" M"), this.fontMUG12B, text_brush, px, GURAFU_SOKO + 27);
                 }
 
                 time = time.AddMonths(1);
@@ -505,7 +505,7 @@ namespace SleepScan
 
                 boxes[i].DateTimeCaption = youbi_str;
                 boxes[i].DateTimeCaptionBrush = text_brush;
-                this.gurafu_g.DrawString(youbi_str, this.font12B, text_brush, (float)(px + 11), (float)(GURAFU_SOKO + 27));
+                this.gurafu_g.DrawString(youbi_str, this.font12B, text_brush, px + 11, GURAFU_SOKO + 27);
                 
                 youbi = (DayOfWeek)((int)youbi + 1);
             }
@@ -539,7 +539,7 @@ namespace SleepScan
 
         private PicBox[] InitialPicBoxes(int count)
         {
-            return InitialPicBoxes(count, 24);
+            return InitialPicBoxes(count, GURAFU_WIDTH);
         }
 
         private PicBox[] InitialPicBoxes(int count, int width)

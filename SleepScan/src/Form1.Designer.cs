@@ -416,7 +416,7 @@ namespace SleepScan
             }
             ctl_loginInfo.cboYear.SelectedItem = DateTime.Now.Year.ToString();
             ctl_loginInfo.cboYear.DropDownStyle = ComboBoxStyle.DropDownList;
-            ctl_loginInfo.cboYear.SelectedIndexChanged += new System.EventHandler(this.combobieth_SelectedIndexChanged);
+            ctl_loginInfo.cboYear.SelectedIndexChanged += new System.EventHandler(this.comboBirth_SelectedIndexChanged);
             ctl_loginInfo.cboYear.ForeColor = grey89Color;
 
             pos_x = 566;
@@ -430,7 +430,7 @@ namespace SleepScan
             this.ctl_loginInfo.cboMonth.Items.AddRange( new object[]{"1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12"} );
             this.ctl_loginInfo.cboMonth.SelectedItem = "1";
             ctl_loginInfo.cboMonth.DropDownStyle = ComboBoxStyle.DropDownList;
-            ctl_loginInfo.cboMonth.SelectedIndexChanged += new System.EventHandler(this.combobieth_SelectedIndexChanged);
+            ctl_loginInfo.cboMonth.SelectedIndexChanged += new System.EventHandler(this.comboBirth_SelectedIndexChanged);
             this.ctl_loginInfo.cboMonth.KeyDown += new System.Windows.Forms.KeyEventHandler(combo_KeyDown);
             this.ctl_loginInfo.cboMonth.KeyPress += new System.Windows.Forms.KeyPressEventHandler(combo_KeyPress);
             ctl_loginInfo.cboMonth.ForeColor = grey89Color;

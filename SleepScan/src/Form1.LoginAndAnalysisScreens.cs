@@ -147,7 +147,7 @@ namespace SleepScan
             }
             ctl_loginInfo.cboYear.SelectedItem = DateTime.Now.Year.ToString();
             ctl_loginInfo.cboYear.DropDownStyle = ComboBoxStyle.DropDownList; // ドロップダウンリストのみ
-            ctl_loginInfo.cboYear.SelectedIndexChanged += new System.EventHandler(combobieth_SelectedIndexChanged);
+            ctl_loginInfo.cboYear.SelectedIndexChanged += new System.EventHandler(comboBirth_SelectedIndexChanged);
             ctl_loginInfo.cboYear.ForeColor = grey89Color;
 
             // コンボ　month
@@ -161,7 +161,7 @@ namespace SleepScan
             ctl_loginInfo.cboMonth.Items.AddRange(new object[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12" });
             ctl_loginInfo.cboMonth.SelectedItem = "1";
             ctl_loginInfo.cboMonth.DropDownStyle = ComboBoxStyle.DropDownList; // ドロップダウンリストのみ
-            ctl_loginInfo.cboMonth.SelectedIndexChanged += new System.EventHandler(combobieth_SelectedIndexChanged);
+            ctl_loginInfo.cboMonth.SelectedIndexChanged += new System.EventHandler(comboBirth_SelectedIndexChanged);
             ctl_loginInfo.cboMonth.KeyDown += new System.Windows.Forms.KeyEventHandler(combo_KeyDown);
             ctl_loginInfo.cboMonth.KeyPress += new System.Windows.Forms.KeyPressEventHandler(combo_KeyPress);
             ctl_loginInfo.cboMonth.ForeColor = grey89Color;

@@ -295,7 +295,7 @@ namespace SleepScan
             }
             ctl_loginInfo.cboYear.SelectedItem = DateTime.Now.Year.ToString();
             ctl_loginInfo.cboYear.DropDownStyle = ComboBoxStyle.DropDownList;
-            ctl_loginInfo.cboYear.SelectedIndexChanged += new EventHandler(combobieth_SelectedIndexChanged);
+            ctl_loginInfo.cboYear.SelectedIndexChanged += new EventHandler(comboBirth_SelectedIndexChanged);
             ctl_loginInfo.cboYear.ForeColor = grey89Color;
 
             // Birth month
@@ -309,7 +309,7 @@ namespace SleepScan
             ctl_loginInfo.cboMonth.Items.AddRange(new object[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12" });
             ctl_loginInfo.cboMonth.SelectedItem = "1";
             ctl_loginInfo.cboMonth.DropDownStyle = ComboBoxStyle.DropDownList;
-            ctl_loginInfo.cboMonth.SelectedIndexChanged += new EventHandler(combobieth_SelectedIndexChanged);
+            ctl_loginInfo.cboMonth.SelectedIndexChanged += new EventHandler(comboBirth_SelectedIndexChanged);
             ctl_loginInfo.cboMonth.KeyDown += new KeyEventHandler(combo_KeyDown);
             ctl_loginInfo.cboMonth.KeyPress += new KeyPressEventHandler(combo_KeyPress);
             ctl_loginInfo.cboMonth.ForeColor = grey89Color;
