@@ -107,7 +107,7 @@ namespace SleepScan
         /// <summary>
         /// 睡眠タイプ名
         /// </summary>
-        private static string[] strs = { "理想的睡眠タイプ",
+        private static string[] sleepTypes = { "理想的睡眠タイプ",
                                          "睡眠持続タイプ",
                                          "浅睡眠持続タイプ",
                                          "深睡眠タイプ",
@@ -119,7 +119,7 @@ namespace SleepScan
         /// <summary>
         /// description of analysis
         /// </summary>
-        private static string[] strDes = { "深い睡眠が十分にあり、中途覚醒が少ない睡眠内容です。{0}",
+        private static string[] sleepTypeDescriptions = { "深い睡眠が十分にあり、中途覚醒が少ない睡眠内容です。{0}",
                                            "中途覚醒が少なく、持続性のある睡眠内容です。{0}",
                                            "持続性はありますが、全体的に浅い睡眠内容です。{0}",
                                            "深い睡眠が十分にある睡眠内容です。{0}",
@@ -131,7 +131,7 @@ namespace SleepScan
         /// <summary>
         /// 睡眠タイプ名
         /// </summary>
-        private static string[] strss = { "理想的睡眠タイプ",
+        private static string[] sleepTypesE02 = { "理想的睡眠タイプ",
                                           "深睡眠タイプ",
                                           "標準睡眠タイプ",
                                           "周期不調タイプ",
@@ -145,7 +145,7 @@ namespace SleepScan
         /// <summary>
         /// description of analysis
         /// </summary>
-        private static string[] strDess = { "深い睡眠が十分にあり、中途覚醒が少ない理想的な睡眠です。",
+        private static string[] sleepTypeDescriptionsE02 = { "深い睡眠が十分にあり、中途覚醒が少ない理想的な睡眠です。",
                                             "深い睡眠が十分にある睡眠です。",
                                             "深い睡眠の量、中途覚醒ともに標準的な睡眠です。",
                                             "睡眠周期が標準よりも不調です。",
@@ -164,7 +164,7 @@ namespace SleepScan
         /// <returns></returns>
         public static string GetSleepTypes(int valE02)
         {
-            return strss[valE02 - 1];
+            return sleepTypesE02[valE02 - 1];
         }
 
         /// <summary>
@@ -174,13 +174,13 @@ namespace SleepScan
         /// <returns></returns>
         public static string GetSleepTypeDescriptions(int valE02)
         {
-            return string.Format(strDess[valE02 - 1]);
+            return string.Format(sleepTypeDescriptionsE02[valE02 - 1]);
         }
 
         /// <summary>
         /// Advice(title)
         /// </summary>
-        private static List<Advicetitle> adviceViews =
+        private static List<Advicetitle> adviceTitles =
             new List<Advicetitle>
             {
                 new Advicetitle
@@ -244,11 +244,11 @@ namespace SleepScan
         {
             int value1 = data.G01, value2 = data.G02, value3 = data.G03;
             List<Advicetitle> list = new List<Advicetitle>();
-            adviceViews.ForEach(a => { a.Time = 100; });
+            adviceTitles.ForEach(a => { a.Time = 100; });
 
-            list.Add(adviceViews.Single(a => a.No == value1 / 10));
-            list.Add(adviceViews.Single(a => a.No == value2 / 10));
-            list.Add(adviceViews.Single(a => a.No == value3 / 10));
+            list.Add(adviceTitles.Single(a => a.No == value1 / 10));
+            list.Add(adviceTitles.Single(a => a.No == value2 / 10));
+            list.Add(adviceTitles.Single(a => a.No == value3 / 10));
 
             return list;
         }
@@ -256,7 +256,7 @@ namespace SleepScan
         /// <summary>
         /// Advice(notes)
         /// </summary>
-        private static List<Advicenotes> adviceViewss =
+        private static List<Advicenotes> adviceNotes =
             new List<Advicenotes>
             {
                 new Advicenotes
@@ -400,10 +400,10 @@ namespace SleepScan
         {
             int value1 = data.G01, value2 = data.G02, value3 = data.G03;
             List<Advicenotes> list = new List<Advicenotes>();
-            adviceViewss.ForEach(b => { b.Times = 100; });
-            list.Add(adviceViewss.Single(b => b.Num == value1));
-            list.Add(adviceViewss.Single(b => b.Num == value2));
-            list.Add(adviceViewss.Single(b => b.Num == value3));
+            adviceNotes.ForEach(b => { b.Times = 100; });
+            list.Add(adviceNotes.Single(b => b.Num == value1));
+            list.Add(adviceNotes.Single(b => b.Num == value2));
+            list.Add(adviceNotes.Single(b => b.Num == value3));
 
             return list;
         }
@@ -417,7 +417,7 @@ namespace SleepScan
 
             int code = GetSleepTypeIndex(valE03, valE06);
 
-            return strs[code - 1];
+            return sleepTypes[code - 1];
         }
 
         private static int GetSleepTypeIndex(Double valE03, Double valE06)
@@ -479,7 +479,7 @@ namespace SleepScan
             }
             int code = GetSleepTypeIndex(valE03, valE06);
 
-            return string.Format(strDes[code - 1], addStr);
+            return string.Format(sleepTypeDescriptions[code - 1], addStr);
         }
 
         /// <summary>
@@ -613,7 +613,7 @@ namespace SleepScan
             Random r = new Random(DateTime.Now.Millisecond);
             List<Advice> list = new List<Advice>();
             adviceView.ForEach(a => { a.Time = 100; });
-            List<Advice> adviceSuccial = adviceView.Where(a => a.Des == "運動" || a.Des == "昼寝").ToList(); ;
+            List<Advice> adviceLifestyle = adviceView.Where(a => a.Des == "運動" || a.Des == "昼寝").ToList();
             if (data.B01 < 10)
             {
                 list.Add(adviceView.Single(a => a.Nums == 10));
@@ -624,19 +624,19 @@ namespace SleepScan
             }
             else if (isNap == false && isExer == true)
             {
-                Advice ak = adviceSuccial[r.Next(0, adviceSuccial.Count)];
+                Advice ak = adviceLifestyle[r.Next(0, adviceLifestyle.Count)];
                 if (ak.Nums == 6)
                     ak.No = 1;
                 list.Add(ak);
             }
             else if (isNap == true && isExer == true)
             {
-                Advice al = adviceSuccial.Where(a => a.Des == "昼寝").First();
+                Advice al = adviceLifestyle.Where(a => a.Des == "昼寝").First();
                 list.Add(al);
             }
             else if (isNap == false && isExer == false)
             {
-                Advice am = adviceSuccial.Where(a => a.Des == "運動").First();
+                Advice am = adviceLifestyle.Where(a => a.Des == "運動").First();
                 am.No = 1;
                 list.Add(am);
             }
@@ -749,23 +749,23 @@ namespace SleepScan
         /// <summary>
         /// AddRandomAdvice
         /// </summary>
-        /// <param name="d"></param>
-        private static void AddRandomAdvice(List<Advice> d)
+        /// <param name="list"></param>
+        private static void AddRandomAdvice(List<Advice> list)
         {
             int[] advice = { 2, 4, 5, 6, };
             Random r = new Random(DateTime.Now.Millisecond);
 
-            int b1 = advice[r.Next(0, 4)];
-            if (b1 == 6 && d.Count(a => a.Nums == 6) == 1)
+            int nums = advice[r.Next(0, 4)];
+            if (nums == 6 && list.Count(a => a.Nums == 6) == 1)
             {
-                b1 = advice[r.Next(0, 3)];
+                nums = advice[r.Next(0, 3)];
             }
-            while (d.Count(a => a.Nums == b1) == 1)
+            while (list.Count(a => a.Nums == nums) == 1)
             {
-                b1 = advice[r.Next(0, 3)];
+                nums = advice[r.Next(0, 3)];
             }
 
-            d.Add(adviceView.Single(a => a.Nums == b1));
+            list.Add(adviceView.Single(a => a.Nums == nums));
         }
 
         #region Functions
@@ -1108,8 +1108,6 @@ namespace SleepScan
         /// <param name="target_dir">削除するディレクトリ</param>
         public static bool DeleteDirectory(string target_dir)
         {
-            bool a = true;
-
             string[] files = System.IO.Directory.GetFiles(target_dir);
             string[] dirs = System.IO.Directory.GetDirectories(target_dir);
 
@@ -1126,7 +1124,7 @@ namespace SleepScan
 
             System.IO.Directory.Delete(target_dir, false);
 
-            return a;
+            return true;
         }
         
         /// <summary>

@@ -60,7 +60,7 @@ namespace SleepScan {
 		///			無かったら、falseを返す。</returns>
 		public static bool IsHaveCIDInPC()
 		{
-			string	sDirName = Common.GetBaseFolder() + "\\BRARAVIA\\SL503\\";
+			string	sDirName = Common.GetBaseFolder() + "\\" + PATH_INFO;
             if (_configPC.ReadCID(sDirName, _configSD.CID) == true) return true;
 			return false;
 		}
@@ -71,9 +71,7 @@ namespace SleepScan {
 		/// <returns>作成成功時はtrue,失敗時はfalseを返す</returns>
 		public static bool CreateCIDFolderInPC()
 		{
-			bool retFlag = _configPC.CreateCIDFolder();
-
-			return retFlag;
+			return _configPC.CreateCIDFolder();
 		}
 
 		///==========================================================================
@@ -83,10 +81,7 @@ namespace SleepScan {
 		/// <returns>作成成功時はtrue,失敗時はfalseを返す</returns>
 		public static bool RenameCIDFolderInPC()
 		{
-			string	renameDir = _configSD.CID;
-			bool retFlag = _configPC.RenameCIDFolder(renameDir);
-
-			return retFlag;
+			return _configPC.RenameCIDFolder(_configSD.CID);
 		}
 
 		///==========================================================================
@@ -96,7 +91,7 @@ namespace SleepScan {
 		/// <returns>作成成功時はtrue,失敗時はfalseを返す</returns>
 		public static bool IsHaveConfigInSD()
 		{
-            return (_configSD.IsHaveConfigFile() && _configSD.ReadConfigfile()) ? true : false;
+            return _configSD.IsHaveConfigFile() && _configSD.ReadConfigfile();
 		}
         ///==========================================================================
         /// <summary>
@@ -545,7 +540,7 @@ namespace SleepScan {
 		public static bool GetAllUserListInPC(){
 			_configListPC.Clear();
 			
-			string dispDir = Common.GetBaseFolder() + "\\BRARAVIA\\SL503\\";
+			string dispDir = Common.GetBaseFolder() + "\\" + PATH_INFO;
 			
 			if(Directory.Exists(dispDir))
 			{

@@ -10,6 +10,6 @@ namespace SleepScan
         public MyProgressBar.UserControl1 myprogressbar;
         public Label label1;
         public Label label2;
-        public PictureBox piturebox_cancel;
+        public PictureBox picturebox_cancel;
     }
 }

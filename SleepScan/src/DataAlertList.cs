@@ -25,7 +25,7 @@ namespace SleepScan
 
 			DataAlert dataAlert = new DataAlert();
 			dataAlert.dateMonth = sleep_data[0].sokutei_hiduke.ToString("yyyy/MM");
-			int levelLevel1Over = 0;
+			int multiAlertNights = 0;
 			dataAlert.E03SerialAlertTotal = 0;
 			dataAlert.E04SerialAlertTotal = 0;
 			dataAlert.E05SerialAlertTotal = 0;
@@ -50,9 +50,9 @@ namespace SleepScan
 					if (E06SerialAlertTotal > dataAlert.E06SerialAlertTotal)
 						dataAlert.E06SerialAlertTotal = E06SerialAlertTotal;
 					E03SerialAlertTotal = E04SerialAlertTotal = E05SerialAlertTotal = E06SerialAlertTotal = 0;
-					dataAlert.level = Common.GetAlertLevel(dataAlert.total, levelLevel1Over);
+					dataAlert.level = Common.GetAlertLevel(dataAlert.total, multiAlertNights);
 					dataAlertList.Insert(0, dataAlert);
-					levelLevel1Over = 0;
+					multiAlertNights = 0;
 					dataAlert = new DataAlert();
 					dataAlert.dateMonth = buff;
 				}
@@ -110,7 +110,7 @@ namespace SleepScan
 				}
 
 				if (levelCount >= 2)
-					levelLevel1Over++;
+					multiAlertNights++;
 			}
 
 			if (E03SerialAlertTotal > dataAlert.E03SerialAlertTotal)
@@ -121,7 +121,7 @@ namespace SleepScan
 				dataAlert.E05SerialAlertTotal = E05SerialAlertTotal;
 			if (E06SerialAlertTotal > dataAlert.E06SerialAlertTotal)
 				dataAlert.E06SerialAlertTotal = E06SerialAlertTotal;
-			dataAlert.level = Common.GetAlertLevel(dataAlert.total, levelLevel1Over);
+			dataAlert.level = Common.GetAlertLevel(dataAlert.total, multiAlertNights);
 			dataAlertList.Insert(0, dataAlert);
 
 			return this;

@@ -26,7 +26,7 @@ namespace SleepScan
 		{
 			total = sleep_data.Count;
 			int i = 0;
-			double C03Average = 0;
+			double C03Total = 0;
 
 			// 13時未満は前日計測分
 			if (sleep_data[0].A01.Hour < 13)
@@ -44,13 +44,13 @@ namespace SleepScan
 			TensuLowestDate = sleep_data[0].sokutei_hiduke;
 			TensuHighestIndex = 0;
 			TensuLowestIndex = 0;
-			int C05Absence = 0;
+			int C05Total = 0;
 			foreach (SleepData rr in sleep_data)
 			{
 				// 13時未満は前日計測分
 				if (0 < i && rr.A01.Hour < 13)
 					rr.sokutei_hiduke = rr.sokutei_hiduke.AddDays(-1);
-				C03Average += rr.C03;
+				C03Total += rr.C03;
 
 				if (JikanLongest < rr.C03)
 				{
@@ -80,13 +80,13 @@ namespace SleepScan
 					TensuLowestIndex = i;
 				}
 
-				C05Absence = C05Absence + rr.C05;
+				C05Total = C05Total + rr.C05;
 
 				i++;
 			}
-			JikanAverage = Convert.ToInt32(C03Average / total);
+			JikanAverage = Convert.ToInt32(C03Total / total);
 			TensuAverage = tensu / total;
-			C05Average = Convert.ToInt32(C05Absence / total);
+			C05Average = C05Total / total;
 
 			return this;
 		}

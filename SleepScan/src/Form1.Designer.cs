@@ -109,7 +109,7 @@ namespace SleepScan
                 //アプリケーションを隔離
                 if ( Common.IsUpdated )
                 {
-                    UpdatedInport.pgCansel();
+                    UpdatedImport.pgCansel();
                 }
                 else
                 {
@@ -148,7 +148,7 @@ namespace SleepScan
                 //アプリケーションを隔離
                 if ( Common.IsUpdated )
                 {
-                    UpdatedInport.pgCansel();
+                    UpdatedImport.pgCansel();
                 }
                 else
                 {

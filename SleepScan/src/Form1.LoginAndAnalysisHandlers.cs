@@ -462,7 +462,7 @@ namespace SleepScan
             InitializeAnalyzing();
             if (Common.IsUpdated)
             {
-                UpdatedInport.pgInit(this.Handle, IntPtr.Zero);
+                UpdatedImport.pgInit(this.Handle, IntPtr.Zero);
             }
             else
             {
@@ -537,7 +537,7 @@ namespace SleepScan
                 {
                     if (Common.IsUpdated)
                     {
-                        UpdatedInport.sDPath(strDat);
+                        UpdatedImport.sDPath(strDat);
 
                         //対象ファイルの属性を解除しておく
                         Common.ChangeFileAttributes(fname);
@@ -550,12 +550,12 @@ namespace SleepScan
                             continue;
                         }
 
-                        ret = UpdatedInport.Execute(fname);
+                        ret = UpdatedImport.Execute(fname);
 
                         if (ret == 0 && ConfigControl.IsSdResultDataStorePC())
                         {
-                            UpdatedInport.sDPath(strDatSD);
-                            ret = UpdatedInport.Execute(fname);
+                            UpdatedImport.sDPath(strDatSD);
+                            ret = UpdatedImport.Execute(fname);
                         }
                     }
                     else

@@ -134,13 +134,13 @@ namespace SleepScan
                 double r5 = sum == 0 ? 0 : Math.Round(this.D5 * 100 / sum);
                 double r7 = sum == 0 ? 0 : 100 - r1 - r3 - r5;
 
-                g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D1 / (double)60), this.D1 % (double)60, r1),
+                g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D1 / 60), this.D1 % 60, r1),
                     font, brush, new RectangleF(lefSub, 17, width, height), sf);
-                g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D3 / (double)60), this.D3 % (double)60, r3),
+                g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D3 / 60), this.D3 % 60, r3),
                     font, brush, new RectangleF(lefSub, 36, width, height), sf);
-                g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D5 / (double)60), this.D5 % (double)60, r5),
+                g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D5 / 60), this.D5 % 60, r5),
                     font, brush, new RectangleF(lefSub, 55, width, height), sf);
-                g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D7 / (double)60), this.D7 % (double)60, r7),
+                g.DrawString(string.Format("{0:0} 時間 {1:00} 分({2:00}%)", Math.Floor(this.D7 / 60), this.D7 % 60, r7),
                     font, brush, new RectangleF(lefSub, 74, width, height), sf);
             }
             sf.Dispose();

@@ -33,7 +33,7 @@ namespace SleepScan
                     UpdateForm2 form2 = new UpdateForm2();
                     form2.ShowDialog();
 
-                    if (form2.isFirst)
+                    if (form2.useNewAnalysis)
                     {
                         Common.updateFile();
                     }

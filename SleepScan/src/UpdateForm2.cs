@@ -9,7 +9,7 @@ namespace SleepScan
 		#region メンバ変数
 
 		//新しい解析方法を使用する場合はtrue
-		public bool isFirst = false;
+		public bool useNewAnalysis = false;
 
 		#endregion
 
@@ -25,7 +25,7 @@ namespace SleepScan
 
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
-			this.isFirst = (this.DialogResult == DialogResult.OK);
+			this.useNewAnalysis = (this.DialogResult == DialogResult.OK);
 			base.OnFormClosed(e);
 		}
 	}

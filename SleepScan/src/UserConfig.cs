@@ -129,7 +129,7 @@ namespace SleepScan
             {
                 return false;
             }
-            string fileName = cidPath + @"\SL500.cfg";
+            string fileName = cidPath + @"\" + ConfigControl.CONFIG_FILENAME;
             if (File.Exists(fileName))
             {
                 return true;
@@ -189,7 +189,7 @@ namespace SleepScan
             try
             {
                 ConfigFile conFile = new ConfigFile();
-                string filePath = cidPath + @"\SL500.cfg";
+                string filePath = cidPath + @"\" + ConfigControl.CONFIG_FILENAME;
                 if (conFile.ReadCfgFile(filePath, ref value))
                 {
                     return true;
@@ -264,7 +264,7 @@ namespace SleepScan
                 }
                 // 解析用設定ファイルを更新
                 ConfigFile cfgFile = new ConfigFile();
-                string filePath = cidPath + @"\SL500.cfg";
+                string filePath = cidPath + @"\" + ConfigControl.CONFIG_FILENAME;
                 return cfgFile.WriteCfgFile(filePath, this);
             }
             catch
@@ -308,7 +308,7 @@ namespace SleepScan
                 }
 
                 ConfigFile cfgFile = new ConfigFile();
-                string filePath = cidPath + @"\SL500.cfg";
+                string filePath = cidPath + @"\" + ConfigControl.CONFIG_FILENAME;
                 return cfgFile.WriteCfgFile(filePath, value);
             }
             catch
@@ -338,7 +338,7 @@ namespace SleepScan
                     }
                 }
                 ConfigFile cfgFile = new ConfigFile();
-                string filePath = cidPath + @"\SL500.cfg";
+                string filePath = cidPath + @"\" + ConfigControl.CONFIG_FILENAME;
                 return cfgFile.WriteCfgFile(filePath, this);
             }
             catch
@@ -399,8 +399,7 @@ namespace SleepScan
         public UserData GetCurrentUserdata(int index)
         {
             // 最大4名からインデックスで指定したユーザ情報
-            UserData userData = data[index];
-            return userData;
+            return data[index];
         }
 
         // 解析用フォルダを新規作成
@@ -664,9 +663,7 @@ namespace SleepScan
         // SDカード上の睡眠データフォルダパス（表示用）
         public string GetSleepFilePath(int index)
         {
-            string folder = string.Empty;
-            folder = cidPath + @"\" + GetUserFolderByIndex(index);
-            return folder;
+            return cidPath + @"\" + GetUserFolderByIndex(index);
         }
 
         // 解析エラーの睡眠データをErrorへ移動（エラー詳細リンク先）
@@ -801,7 +798,7 @@ namespace SleepScan
         public bool IsExistUserInfo()
         {
             if (Directory.Exists(cidPath) &&
-                File.Exists(cidPath + @"\SL500.cfg"))
+                File.Exists(cidPath + @"\" + ConfigControl.CONFIG_FILENAME))
             {
                 return true;
             }

@@ -1,7 +1,7 @@
 /*
  * Stands in for the recorder maker's analysis library (TN12SLP.dll / TN15SLP.dll), built as
  * libTN12SLP.so and libTN15SLP.so. It computes simple synthetic values, not the real analysis.
- * Calls as in Form1.Designer.cs and UpdatedInport.cs; strings are UTF-8 char* (Mono, CharSet.Ansi).
+ * Calls as in Form1.Designer.cs and UpdatedImport.cs; strings are UTF-8 char* (Mono, CharSet.Ansi).
  *   void pgInit(void *hWnd, void *hPG)  nothing to set up
  *   int  sDPath(const char *dir)        output folder for Execute; 0
  *   int  Execute(const char *datPath)   raw recording -> <S|T>yyyyMMddHHmmss.spd in that folder;

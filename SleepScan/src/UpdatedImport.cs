@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace SleepScan
 {
-    class UpdatedInport
+    class UpdatedImport
     {
         /// <summary>
         /// 初期化
