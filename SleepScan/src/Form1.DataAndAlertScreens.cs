@@ -415,55 +415,55 @@ namespace SleepScan
             }
 
             string[] tmpStr = new string[2];
-            foreach (DataAlert dt1 in this.data_alertlist.dataAlertList)
+            foreach (DataAlert alert in this.data_alertlist.dataAlertList)
             {
                 // 日付
-                tmpStr[0] = dt1.dateMonth;
-                tmpStr[1] = "アラートレベル：" + dt1.level;
+                tmpStr[0] = alert.dateMonth;
+                tmpStr[1] = "アラートレベル：" + alert.level;
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
 
                 // E03
                 tmpStr[0] = "睡眠深度";
-                tmpStr[1] = string.Format("測定回数　　 ： {0}回", dt1.total); //測定回数
+                tmpStr[1] = string.Format("測定回数　　 ： {0}回", alert.total); //測定回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
                 tmpStr[0] = "";
-                tmpStr[1] = string.Format("アラート回数 ： {0}回", dt1.E03AlertTotal); //アラート回数
+                tmpStr[1] = string.Format("アラート回数 ： {0}回", alert.E03AlertTotal); //アラート回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
                 tmpStr[0] = "";
-                tmpStr[1] = string.Format("連続アラート ： {0}回", dt1.E03SerialAlertTotal); //連続アラート回数
+                tmpStr[1] = string.Format("連続アラート ： {0}回", alert.E03SerialAlertTotal); //連続アラート回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
 
                 // E04
                 tmpStr[0] = "睡眠周期";
-                tmpStr[1] = string.Format("測定回数　　 ： {0}回", dt1.total); //測定回数
+                tmpStr[1] = string.Format("測定回数　　 ： {0}回", alert.total); //測定回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
                 tmpStr[0] = "";
-                tmpStr[1] = string.Format("アラート回数 ： {0}回", dt1.E04AlertTotal); //アラート回数
+                tmpStr[1] = string.Format("アラート回数 ： {0}回", alert.E04AlertTotal); //アラート回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
                 tmpStr[0] = "";
-                tmpStr[1] = string.Format("連続アラート ： {0}回", dt1.E04SerialAlertTotal); //連続アラート回数
+                tmpStr[1] = string.Format("連続アラート ： {0}回", alert.E04SerialAlertTotal); //連続アラート回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
 
                 // E05
                 tmpStr[0] = "睡眠時間";
-                tmpStr[1] = string.Format("測定回数　　 ： {0}回", dt1.total); //測定回数
+                tmpStr[1] = string.Format("測定回数　　 ： {0}回", alert.total); //測定回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
                 tmpStr[0] = "";
-                tmpStr[1] = string.Format("アラート回数 ： {0}回", dt1.E05AlertTotal); //アラート回数
+                tmpStr[1] = string.Format("アラート回数 ： {0}回", alert.E05AlertTotal); //アラート回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
                 tmpStr[0] = "";
-                tmpStr[1] = string.Format("連続アラート ： {0}回", dt1.E05SerialAlertTotal); //連続アラート回数
+                tmpStr[1] = string.Format("連続アラート ： {0}回", alert.E05SerialAlertTotal); //連続アラート回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
 
                 // E06
                 tmpStr[0] = "中途覚醒";
-                tmpStr[1] = string.Format("測定回数　　 ： {0}回", dt1.total); //測定回数
+                tmpStr[1] = string.Format("測定回数　　 ： {0}回", alert.total); //測定回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
                 tmpStr[0] = "";
-                tmpStr[1] = string.Format("アラート回数 ： {0}回", dt1.E06AlertTotal); //アラート回数
+                tmpStr[1] = string.Format("アラート回数 ： {0}回", alert.E06AlertTotal); //アラート回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
                 tmpStr[0] = "";
-                tmpStr[1] = string.Format("連続アラート ： {0}回", dt1.E06SerialAlertTotal); //連続アラート回数
+                tmpStr[1] = string.Format("連続アラート ： {0}回", alert.E06SerialAlertTotal); //連続アラート回数
                 this.ctl_data.dgvAlert.Rows.Add(tmpStr);
 
                 // 空行

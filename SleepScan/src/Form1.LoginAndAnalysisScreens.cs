@@ -71,7 +71,7 @@ namespace SleepScan
 
             //テキストボックス
             int x = 379;
-            int ytext = 297;
+            int birthY = 297;
             int txtWidth = 345;
             int txtHeight = 26;
             int cboHeight = 26;
@@ -127,7 +127,7 @@ namespace SleepScan
             // コンボ　year
             ctl_loginInfo.cboYear.Font = this.fontMUG18;
             ctl_loginInfo.cboYear.FormattingEnabled = true;
-            ctl_loginInfo.cboYear.Location = new System.Drawing.Point(x, ytext);
+            ctl_loginInfo.cboYear.Location = new System.Drawing.Point(x, birthY);
             ctl_loginInfo.cboYear.Name = "year";
             ctl_loginInfo.cboYear.Size = new System.Drawing.Size(92, cboHeight);
             ctl_loginInfo.cboYear.TabIndex = 2;
@@ -153,7 +153,7 @@ namespace SleepScan
             // コンボ　month
             ctl_loginInfo.cboMonth.Font = this.fontMUG18;
             ctl_loginInfo.cboMonth.FormattingEnabled = true;
-            ctl_loginInfo.cboMonth.Location = new System.Drawing.Point(566, ytext);
+            ctl_loginInfo.cboMonth.Location = new System.Drawing.Point(566, birthY);
             ctl_loginInfo.cboMonth.Name = "month";
             ctl_loginInfo.cboMonth.Size = new System.Drawing.Size(58, cboHeight);
             ctl_loginInfo.cboMonth.TabIndex = 3;
@@ -169,7 +169,7 @@ namespace SleepScan
             // コンボ　day
             ctl_loginInfo.cboDay.Font = this.fontMUG18;
             ctl_loginInfo.cboDay.FormattingEnabled = true;
-            ctl_loginInfo.cboDay.Location = new System.Drawing.Point(676, ytext);
+            ctl_loginInfo.cboDay.Location = new System.Drawing.Point(676, birthY);
             ctl_loginInfo.cboDay.Name = "day";
             ctl_loginInfo.cboDay.Size = new System.Drawing.Size(58, cboHeight);
             ctl_loginInfo.cboDay.TabIndex = 4;
@@ -368,10 +368,10 @@ namespace SleepScan
 
             InitScene();
 
-            ctl_MtiLogin.lblUser1 = new Label();
-            ctl_MtiLogin.lblUser2 = new Label();
-            ctl_MtiLogin.lblUser3 = new Label();
-            ctl_MtiLogin.lblUser4 = new Label();
+            ctl_multiLogin.lblUser1 = new Label();
+            ctl_multiLogin.lblUser2 = new Label();
+            ctl_multiLogin.lblUser3 = new Label();
+            ctl_multiLogin.lblUser4 = new Label();
 
             //ゴシック
             SetLabel3("ユーザーIDを選んでください", TITLE_POSY_52);
@@ -404,17 +404,17 @@ namespace SleepScan
                 }
             }
 
-            SetLabel2(ctl_MtiLogin.lblUser1, buttonName[0], buttonImage[0], name[0], font14B, whiteColor, x, y, width, height, new EventHandler(lblUser_Click), new EventHandler(label_MouseEnter), new EventHandler(label_MouseLeave), new EventHandler(label_MouseDown), new EventHandler(label_MouseUp));
-            SetLabel2(ctl_MtiLogin.lblUser2, buttonName[1], buttonImage[1], name[1], font14B, whiteColor, x, (y + gap), width, height, new EventHandler(lblUser_Click), new EventHandler(label_MouseEnter), new EventHandler(label_MouseLeave), new EventHandler(label_MouseDown), new EventHandler(label_MouseUp));
-            SetLabel2(ctl_MtiLogin.lblUser3, buttonName[2], buttonImage[2], name[2], font14B, whiteColor, x, (y + gap * 2), width, height, new EventHandler(lblUser_Click), new EventHandler(label_MouseEnter), new EventHandler(label_MouseLeave), new EventHandler(label_MouseDown), new EventHandler(label_MouseUp));
-            SetLabel2(ctl_MtiLogin.lblUser4, buttonName[3], buttonImage[3], name[3], font14B, whiteColor, x, (y + gap * 3), width, height, new EventHandler(lblUser_Click), new EventHandler(label_MouseEnter), new EventHandler(label_MouseLeave), new EventHandler(label_MouseDown), new EventHandler(label_MouseUp));
+            SetLabel2(ctl_multiLogin.lblUser1, buttonName[0], buttonImage[0], name[0], font14B, whiteColor, x, y, width, height, new EventHandler(lblUser_Click), new EventHandler(label_MouseEnter), new EventHandler(label_MouseLeave), new EventHandler(label_MouseDown), new EventHandler(label_MouseUp));
+            SetLabel2(ctl_multiLogin.lblUser2, buttonName[1], buttonImage[1], name[1], font14B, whiteColor, x, (y + gap), width, height, new EventHandler(lblUser_Click), new EventHandler(label_MouseEnter), new EventHandler(label_MouseLeave), new EventHandler(label_MouseDown), new EventHandler(label_MouseUp));
+            SetLabel2(ctl_multiLogin.lblUser3, buttonName[2], buttonImage[2], name[2], font14B, whiteColor, x, (y + gap * 2), width, height, new EventHandler(lblUser_Click), new EventHandler(label_MouseEnter), new EventHandler(label_MouseLeave), new EventHandler(label_MouseDown), new EventHandler(label_MouseUp));
+            SetLabel2(ctl_multiLogin.lblUser4, buttonName[3], buttonImage[3], name[3], font14B, whiteColor, x, (y + gap * 3), width, height, new EventHandler(lblUser_Click), new EventHandler(label_MouseEnter), new EventHandler(label_MouseLeave), new EventHandler(label_MouseDown), new EventHandler(label_MouseUp));
 
             this.Controls.Clear();
             this.Controls.Add(label1);
-            this.Controls.Add(ctl_MtiLogin.lblUser1);
-            this.Controls.Add(ctl_MtiLogin.lblUser2);
-            this.Controls.Add(ctl_MtiLogin.lblUser3);
-            this.Controls.Add(ctl_MtiLogin.lblUser4);
+            this.Controls.Add(ctl_multiLogin.lblUser1);
+            this.Controls.Add(ctl_multiLogin.lblUser2);
+            this.Controls.Add(ctl_multiLogin.lblUser3);
+            this.Controls.Add(ctl_multiLogin.lblUser4);
             this.Controls.Add(ctl_Common.lblReturn);
 
             this.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("bg_FourUser")));

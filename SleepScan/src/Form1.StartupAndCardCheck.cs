@@ -92,7 +92,7 @@ namespace SleepScan
 
         private ControlsSdInitial ctl_sdInit = new ControlsSdInitial();
         private ControlNewLogin ctl_newLogin = new ControlNewLogin();
-        private ControlMultiLogin ctl_MtiLogin = new ControlMultiLogin();
+        private ControlMultiLogin ctl_multiLogin = new ControlMultiLogin();
         private ControlLoginInfo ctl_loginInfo = new ControlLoginInfo();
         private ControlNewLoginHelpInfo ctl_loginHelpInfo = new ControlNewLoginHelpInfo();
         private ControlAnalysis ctl_Analysis = new ControlAnalysis();
